@@ -1,0 +1,79 @@
+using System.IO;
+using System.Collections;
+using System.Threading;
+using UnityEngine;
+
+
+namespace ValsaTor
+{
+	/// <summary>
+	/// 压缩 解压 管理器
+	/// </summary>
+	public class CompressMgr : IManager<CompressMgr>
+	{
+		public bool IsFinished = false;
+        public CompressTools.MyDeZipCallback Callback;
+
+
+        /// <summary>
+        /// 首次将包内资源解压到本地
+        /// </summary>
+        /// <returns>The decompress handle.</returns>
+        public IEnumerator FirstDeCompressHandle(){
+            Callback = new CompressTools.MyDeZipCallback();
+            Thread t = new Thread(new ParameterizedThreadStart(DeCompressPathToPath));
+            t.Start(new string[] { PathSettings.BuildBaseToLocalPath + "/base.zip", PathSettings.DeCompressPath });
+            while (Callback.IsFinished != 1)
+            {
+                AppUpgradeView.Instance.SetProgress(Callback.TotalSize/1000, Callback.CurSize/1000);
+                yield return new WaitForSeconds(GlobalSettings.Instance.Launch.CompressInterval);
+            }
+            IsFinished = true;
+        }
+
+        /// <summary>
+        /// base包解压
+        /// </summary>
+        public IEnumerator DeCompressHandle(byte[] bytes, string outPath)
+        {
+            Thread t = new Thread(new ParameterizedThreadStart(DeCompressByteToPath));
+            Callback = new CompressTools.MyDeZipCallback();
+            t.Start(new DeCompressByteParam(bytes, outPath));
+            while (Callback.IsFinished != 1) {
+                AppUpgradeView.Instance.SetProgress(Callback.TotalSize / 1000, Callback.CurSize / 1000);
+                yield return new WaitForSeconds(GlobalSettings.Instance.Launch.CompressInterval);
+            }
+            IsFinished = true;
+		}
+        /// <summary>
+        /// 将压缩文件解压到目录
+        /// </summary>
+        /// <param name="param">输入路径与输出路径</param>
+        private void DeCompressPathToPath(object param){
+			var p = (param as string[]);
+			string inPath = p[0];
+			string outPath = p[1];
+            if (!File.Exists(inPath))
+            {
+                LogHelper.LogError("DeCompress path not been found :" + inPath);
+            }
+            if (!Directory.Exists(outPath))
+            {
+                Directory.CreateDirectory(outPath);
+            }
+            Callback.TotalSize = new FileInfo(inPath).Length;
+            CompressTools.ZipUtility.UnzipFile(inPath, outPath, CompressTools.CompressPassWord, Callback);
+        }
+
+        private void DeCompressByteToPath(object param)
+        {
+            var o = param as DeCompressByteParam;          
+            if (!Directory.Exists(o.outPath))
+            {
+                Directory.CreateDirectory(o.outPath);
+            }
+            Callback.TotalSize = o.bytes.Length;
+            CompressTools.ZipUtility.UnzipFile(o.bytes, o.outPath, CompressTools.CompressPassWord, Callback);
+        }
+	}
+}

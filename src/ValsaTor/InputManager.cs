@@ -1,0 +1,33 @@
+using UnityEngine;
+
+
+namespace ValsaTor
+{
+    /// <summary>
+    /// 输入管理
+    /// </summary>
+    public class InputManager: IManager<InputManager>
+    {
+        private float size = 1;
+        /// <summary>
+        /// Space toggles the global time scale between 1 and 0.5. Timers created with ignoreScale
+        /// run at normal speed either way.
+        /// </summary>
+        public override void OnUpdate()
+        {
+            if (Input.GetKeyDown(KeyCode.Space))
+            {
+                if (size == 1)
+                {
+                    size = 0.5f;
+                }
+                else
+                {
+                    size = 1;
+                }
+
+                Time.timeScale = size;
+            }
+        }
+    }
+}
