@@ -1,5 +1,3 @@
-using Assets.Scripts.UI;
-using Dradeno;
 using UnityEngine;
 
 /// <summary>

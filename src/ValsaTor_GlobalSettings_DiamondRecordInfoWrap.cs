@@ -1,6 +1,6 @@
 using LuaInterface;
 using System;
-using ValsaTor.GlobalSettings;
+using static ValsaTor.GlobalSettings;
 
 /// <summary>
 /// Exposes DiamondRecordInfo to Lua as a class with a zero-argument New and three read/write

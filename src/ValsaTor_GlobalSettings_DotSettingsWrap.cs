@@ -1,6 +1,6 @@
 using LuaInterface;
 using System;
-using ValsaTor.GlobalSettings;
+using static ValsaTor.GlobalSettings;
 
 /// <summary>
 /// Exposes DotSettings to Lua with SettingsGroup as its base, so members registered for

@@ -1,6 +1,6 @@
 using LuaInterface;
 using System;
-using ValsaTor.GlobalSettings;
+using static ValsaTor.GlobalSettings;
 
 /// <summary>
 /// Exposes EventStruct to Lua with four integer fields: id, Progress, Total and Status.

@@ -112,7 +112,7 @@ namespace ValsaTor{
                 long total_progress = diffFiles.Values.Count;
                 foreach (var kv in diffFiles)
                 {
-                    if(kv.Value == ZFileInfo.FileCompareStatus.DELETE)//删除文件,内存计入已删除项,不再计入newMd5
+                    if(kv.Value == ZFileInfo.FileCompareStatus.Delete)//删除文件,内存计入已删除项,不再计入newMd5
                     {
                         File.Delete (oldMd5[kv.Key].CreatePath);
                         oldMd5.Remove (kv.Key);

@@ -99,7 +99,7 @@ namespace ValsaTor
         {
             base.Init();
             // Pooled objects live 10 seconds in LOCAL dev mode and 60 seconds otherwise.
-            maxPoolTime = (GlobalSettings.Instance.Game.devType == GameDevType.LOCAL) ? 10 : 60;
+            maxPoolTime = (GlobalSettings.Instance.Game.devType == DevType.LOCAL) ? 10 : 60;
             loader = new AssetLoader();
             // Init may run more than once; the existing root is kept rather than replaced.
             poolRoot = poolRoot ?? new GameObject(poolRootName);

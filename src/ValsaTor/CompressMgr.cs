@@ -67,7 +67,7 @@ namespace ValsaTor
 
         private void DeCompressByteToPath(object param)
         {
-            var o = param as DeCompressByteParam;          
+            var o = (DeCompressByteParam)param;          
             if (!Directory.Exists(o.outPath))
             {
                 Directory.CreateDirectory(o.outPath);

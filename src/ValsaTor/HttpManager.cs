@@ -357,7 +357,7 @@ namespace ValsaTor
 
         public void GetServerTime()
         {
-            IManager<CoroutineMgr>.Instance.AddCoroutine(Head(GlobalSettings.Instance.Connection.SERVER_API_HTTPS_GET_TIME));
+            IManager<CoroutineMgr>.Instance.AddCoroutine(Head(GlobalSettings.Instance.Connection.SERVER_ADDR + GlobalSettings.Instance.Connection.SERVER_API_HTTPS_GET_TIME));
         }
         
         /// <summary>

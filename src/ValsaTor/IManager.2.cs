@@ -27,7 +27,8 @@ namespace ValsaTor
 
         public static void DisposeAll()
         {
-            for (int i = 0; i < list.Count; i++)
+            LogHelper.Log("Disposing managers: " + string.Join(", ", list.ConvertAll(m => m.GetType().Name)));
+            for (int i = list.Count - 1; i >= 0; i--)
             {
                 list[i].Dispose();
             }
@@ -59,6 +60,7 @@ namespace ValsaTor
                     if (instance is IManager)
                     {
                         (instance as IManager).InitInstance(instance as IManager);
+                        LogHelper.Log("Manager created: " + current.Name);
                     }
                 }
             }

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 using LitJson;
-using Umeng;
 using cn.sharesdk.unity3d;
 namespace ValsaTor
 {
@@ -314,15 +313,15 @@ namespace ValsaTor
             // interstitial. AdClicked uses the same mapping. Any other ad type is only logged.
             if (adType == HippoSDKBase.ADS_TYPE_REWARDED)
             {
-                IManager<MessageMgr>.Instance.Send(EventMsgType.LUA, "E_CLOSE_ADS", 0, hash["transCode"]);
+                IManager<MessageMgr>.Instance.SendArgs(EventMsgType.LUA, "E_CLOSE_ADS", 0, hash["transCode"]);
             }
             else if (adType == HippoSDKBase.ADS_TYPE_NATIVEEXPRESS)
             {
-                IManager<MessageMgr>.Instance.Send(EventMsgType.LUA, "E_CLOSE_ADS", 1, hash["transCode"]);
+                IManager<MessageMgr>.Instance.SendArgs(EventMsgType.LUA, "E_CLOSE_ADS", 1, hash["transCode"]);
             }
             else if (adType == HippoSDKBase.ADS_TYPE_INTERSTITIAL)
             {
-                IManager<MessageMgr>.Instance.Send(EventMsgType.LUA, "E_CLOSE_ADS", 2, hash["transCode"]);
+                IManager<MessageMgr>.Instance.SendArgs(EventMsgType.LUA, "E_CLOSE_ADS", 2, hash["transCode"]);
             }
 
         }

@@ -1,0 +1,9 @@
+namespace ValsaTor
+{
+    /// <summary>
+    /// Marks the classes that are exported to Lua through a generated wrap.
+    /// </summary>
+    public interface IWrap
+    {
+    }
+}
