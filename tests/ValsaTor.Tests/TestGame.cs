@@ -29,11 +29,9 @@ namespace ValsaTor.Tests
         }
 
         /// <summary>The shipped content (data/) as an installed game has it in its player folder.</summary>
-        public static string Shipped(string relative)
+        public static string Shipped(string relative, [System.Runtime.CompilerServices.CallerFilePath] string here = "")
         {
-            string dir = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "data"))) dir = Path.GetDirectoryName(dir);
-            return Path.Combine(dir, "data", relative);
+            return Path.Combine(Path.GetDirectoryName(here), "../../data", relative);
         }
 
         /// <summary>A fresh start: the old scene and managers gone, the shipped Main.lua in place,
