@@ -34,14 +34,15 @@ namespace ValsaTor.Tests
             return Path.Combine(Path.GetDirectoryName(here), "../../data", relative);
         }
 
-        /// <summary>A fresh start: the old scene and managers gone, the shipped Main.lua in place,
-        /// the start scene built and a first frame run.</summary>
+        /// <summary>A fresh start: the old scene and managers gone, default settings, the shipped
+        /// Main.lua in place, the start scene built and a first frame run.</summary>
         public static void Start(Action<GlobalSettings> settings = null)
         {
             IManager.DisposeAll();
             EngineLoop.UnloadScene();
             Directory.CreateDirectory(Path.GetDirectoryName(PathSettings.MainLuaPath));
             File.Copy(Shipped("RuntimeEncrypt/64/Main.lua"), PathSettings.MainLuaPath, true);
+            File.Delete(PathSettings.GlobalSettingsSavePath);
             GlobalSettings.Instance = null;
             if (settings != null) settings(GlobalSettings.Instance);
             lock (Log) Log.Clear();
