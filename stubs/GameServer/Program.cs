@@ -31,8 +31,17 @@ namespace GameServer
 				Console.Error.WriteLine("usage: GameServer <port> <update-folder> [min-app-version]");
 				return 2;
 			}
-			string folder = Path.GetFullPath(args[1]);
 			string minVersion = args.Length > 2 ? args[2] : Environment.GetEnvironmentVariable("GAMESERVER_MIN_VERSION");
+			if (Start(port, args[1], minVersion) == null) return 1;
+			System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+			return 0;
+		}
+
+		/// <summary>Listens on 127.0.0.1:port and serves requests on the thread pool until the
+		/// listener is stopped; null when the port can't be had.</summary>
+		public static HttpListener Start(int port, string updateFolder, string minVersion)
+		{
+			string folder = Path.GetFullPath(updateFolder);
 			string baseUrl = "http://127.0.0.1:" + port;
 			Api api = new Api(baseUrl, string.IsNullOrEmpty(minVersion) ? null : minVersion);
 
@@ -42,14 +51,21 @@ namespace GameServer
 			catch (HttpListenerException e)
 			{
 				Console.Error.WriteLine("cannot listen on " + baseUrl + "/: " + e.Message);
-				return 1;
+				return null;
 			}
 			Console.WriteLine("listening on " + baseUrl + "/ (files from " + folder + (minVersion == null ? "" : ", min app version " + minVersion) + ")");
-			while (true)
+			Task.Run(() =>
 			{
-				HttpListenerContext ctx = listener.GetContext();
-				Task.Run(() => Handle(ctx, api, folder));
-			}
+				while (listener.IsListening)
+				{
+					HttpListenerContext ctx;
+					try { ctx = listener.GetContext(); }
+					catch (HttpListenerException) { return; }
+					catch (ObjectDisposedException) { return; }
+					Task.Run(() => Handle(ctx, api, folder));
+				}
+			});
+			return listener;
 		}
 
 		private static void Handle(HttpListenerContext ctx, Api api, string folder)

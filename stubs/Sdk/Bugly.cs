@@ -15,13 +15,12 @@ public static class BuglyAgent
 	private static bool listening;
 	[ThreadStatic] private static bool forwarding;
 	private static bool debugMode;
-	private static LogSeverity autoReportLevel = LogSeverity.LogError;
 
 	/// <summary>In debug mode the SDK prints what it is told on the console (never through Debug, which would loop back).</summary>
 	public static void ConfigDebugMode(bool enable) { debugMode = enable; Trace("debug mode " + enable); }
 	public static void InitWithAppId(string appId) { Trace("init with app id " + appId); }
 	public static void EnableExceptionHandler() { Trace("exception handler enabled (nothing is reported)"); }
-	public static void ConfigAutoReportLogLevel(LogSeverity level) { autoReportLevel = level; Trace("auto report level " + level); }
+	public static void ConfigAutoReportLogLevel(LogSeverity level) { Trace("auto report level " + level); }
 
 	/// <summary>Adds the callback (once: the same callback registered again is not doubled) and starts listening to the engine's log.</summary>
 	public static void RegisterLogCallback(LogCallbackDelegate handler)
@@ -35,26 +34,25 @@ public static class BuglyAgent
 	}
 
 	/// <summary>
-	/// One message at a time to every callback. A callback that throws is reported on the console and
-	/// the logging call goes on; a message logged by a callback itself is not fed back to it.
+	/// Every callback gets the message on the thread that logged it. A callback that throws is reported
+	/// on the console and the logging call goes on; a message logged by a callback itself is not fed
+	/// back to it. No lock is held while the callbacks run (they may take locks of their own).
 	/// </summary>
 	private static void Forward(string condition, string stackTrace, LogType type)
 	{
-		if (forwarding) return;
-		lock (gate)
+		LogCallbackDelegate handlers;
+		lock (gate) handlers = callbacks;
+		if (handlers == null || forwarding) return;
+		forwarding = true;
+		try
 		{
-			if (callbacks == null) return;
-			forwarding = true;
-			try
+			foreach (LogCallbackDelegate h in handlers.GetInvocationList())
 			{
-				foreach (LogCallbackDelegate h in callbacks.GetInvocationList())
-				{
-					try { h(condition, stackTrace, type); }
-					catch (Exception e) { Console.Error.WriteLine("[Bugly] log callback failed: " + e); }
-				}
+				try { h(condition, stackTrace, type); }
+				catch (Exception e) { Console.Error.WriteLine("[Bugly] log callback failed: " + e); }
 			}
-			finally { forwarding = false; }
 		}
+		finally { forwarding = false; }
 	}
 
 	private static void Trace(string text) { if (debugMode) Console.WriteLine("[Bugly] " + text); }
