@@ -44,7 +44,7 @@ public static class Program
         }
     }
 
-    /// <summary>The start scene: UIRoot with its UICamera, the main camera, then GameMain, whose
+    /// <summary>The start scene: UIRoot with its UICamera, the main camera, the EventSystem, then GameMain, whose
     /// Awake creates the managers.</summary>
     public static GameObject BuildScene()
     {
@@ -54,6 +54,7 @@ public static class Program
         uiCamera.GetComponent<Camera>().orthographic = true;
         GameObject mainCamera = new GameObject("Main Camera", typeof(Camera), typeof(CameraFollow));
         mainCamera.tag = "MainCamera";
+        new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem), typeof(UnityEngine.EventSystems.StandaloneInputModule));
         GameObject main = new GameObject("GameMain");
         main.AddComponent<GameMain>();
         return main;

@@ -140,10 +140,10 @@ namespace ValsaTor{
                     }
                     ZFileInfo.WritePathMd5(oldMd5, PathSettings.FileMd5Path);
                     yield return new WaitForEndOfFrame();
-                }
                 //升级完成 返回更新一次
                 progress ++;
                 AppUpgradeView.Instance.SetProgress(progress, total_progress);
+                }
             }
             VersionInfo.WriteVersionByPath(serverVersionInfo, PathSettings.VersionPath);
             AppUpgradeView.Instance.SetNotice("版本一致，校验完成...");

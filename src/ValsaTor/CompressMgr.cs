@@ -40,7 +40,7 @@ namespace ValsaTor
             Callback = new CompressTools.MyDeZipCallback();
             t.Start(new DeCompressByteParam(bytes, outPath));
             while (Callback.IsFinished != 1) {
-                AppUpgradeView.Instance.SetProgress(Callback.TotalSize / 1000, Callback.CurSize / 1000);
+                AppUpgradeView.Instance.SetProgress(Callback.CurSize / 1000, Callback.TotalSize / 1000);
                 yield return new WaitForSeconds(GlobalSettings.Instance.Launch.CompressInterval);
             }
             IsFinished = true;

@@ -24,6 +24,7 @@ namespace ValsaTor
             while (!IManager<CompressMgr>.Instance.IsFinished) yield return null;
             IManager<AppUpgradeMgr>.Instance.CheckUpgrade();
             while (!IManager<AppUpgradeMgr>.Instance.UpgradeFinished) yield return null;
+            if (System.IO.File.Exists(PathSettings.AssetPath + "BundleAssets")) IManager<AssetBundleMgr>.Instance.LoadManifest();
             yield return IManager<LuaFrameWork>.Instance.InitialLua();
         }
 

@@ -23,6 +23,11 @@ namespace ValsaTor
 
         }
 
+        public override void Dispose() {
+            base.Dispose();
+            BuglyAgent.UnregisterLogCallback(LogCallback);
+        }
+
         public static void Log(string msg,params object[] args)
         {
             // Without args, msg is logged verbatim, so braces need no escaping; with args it goes
@@ -68,8 +73,9 @@ namespace ValsaTor
                 return;
             }
 
-            // New entries are prepended, so each buffer reads newest first. Entries are stamped
-            // with DateTime.Now in the "u" format.
+            // New entries are prepended, so each buffer reads newest first; past 10000 characters
+            // a buffer keeps its first (newest) 4999. Entries are stamped with DateTime.Now in the
+            // "u" format.
             string s = "\n";
             s += string.Format("[{0}]", DateTime.Now.ToString("u"));
             s += msg + "\n";
@@ -80,10 +86,10 @@ namespace ValsaTor
                 IManager<LogHelper>.Instance.ErrorMsg = s + IManager<LogHelper>.Instance.ErrorMsg;
                 IManager<LogHelper>.Instance.AllMsg = s + IManager<LogHelper>.Instance.AllMsg;
                 if (IManager<LogHelper>.Instance.ErrorMsg.Length > 10000) {
-                    IManager<LogHelper>.Instance.ErrorMsg = IManager<LogHelper>.Instance.ErrorMsg.Substring(4999);
+                    IManager<LogHelper>.Instance.ErrorMsg = IManager<LogHelper>.Instance.ErrorMsg.Remove(4999);
                 }
                 if (IManager<LogHelper>.Instance.AllMsg.Length > 10000) {
-                    IManager<LogHelper>.Instance.AllMsg = IManager<LogHelper>.Instance.AllMsg.Substring(4999);
+                    IManager<LogHelper>.Instance.AllMsg = IManager<LogHelper>.Instance.AllMsg.Remove(4999);
                 }
 
             }
@@ -93,10 +99,10 @@ namespace ValsaTor
                 IManager<LogHelper>.Instance.LogMsg = s + IManager<LogHelper>.Instance.LogMsg;
                 IManager<LogHelper>.Instance.AllMsg = s + IManager<LogHelper>.Instance.AllMsg;
                 if (IManager<LogHelper>.Instance.LogMsg.Length > 10000) {
-                    IManager<LogHelper>.Instance.LogMsg = IManager<LogHelper>.Instance.LogMsg.Substring(4999);
+                    IManager<LogHelper>.Instance.LogMsg = IManager<LogHelper>.Instance.LogMsg.Remove(4999);
                 }
                 if (IManager<LogHelper>.Instance.AllMsg.Length > 10000) {
-                    IManager<LogHelper>.Instance.AllMsg = IManager<LogHelper>.Instance.AllMsg.Substring(4999);
+                    IManager<LogHelper>.Instance.AllMsg = IManager<LogHelper>.Instance.AllMsg.Remove(4999);
                 }
             }
         }

@@ -29,7 +29,9 @@ namespace ValsaTor
 		{
 			if(mListTweenPathPoint.Count >= 2)
 			{
-				calcPathLine(mListTweenPathPoint, progress);
+				// While the list is reversed (last started by Reverse) progress is mirrored, so
+				// progress 0 stays at the source end and 1 at the target end.
+				calcPathLine(mListTweenPathPoint, mSourceRSide == 1 ? progress : 1 - progress);
 			}
 		}
 

@@ -87,9 +87,9 @@ namespace ValsaTor
                 yy = (int)Mathf.Sqrt(rr - at * at);
                 for (int b = -yy; b < yy; b++)
                 {
-                    // Clamping stops negative indices. Parts of a disc past the lower or left edge
-                    // are pressed onto row or column 0.
-                    mPaper.SetPixel(Mathf.Clamp(a + x, 0, wid), Mathf.Clamp(b + y, 0, hei), col);
+                    // Clamping keeps indices on the paper. Parts of a disc past an edge are
+                    // pressed onto that edge's row or column.
+                    mPaper.SetPixel(Mathf.Clamp(a + x, 0, wid - 1), Mathf.Clamp(b + y, 0, hei - 1), col);
                 }
             }
             // Callers stamping many circles pass false and call Apply once, because Apply uploads

@@ -394,7 +394,7 @@ namespace ValsaTor
                                 uItem.transform.position = newIdxPos;
                                 newIdxPos = tempPos;
                             }
-                            DispatchItemRespos(callbackIndex, uItem, callbackIndex + 1);
+                            DispatchItemRespos(i, uItem, i + 1);
                         }
                     }
                     else
@@ -631,7 +631,7 @@ namespace ValsaTor
                                 {
                                     RectTransform firstChild = transform.GetChild(0) as RectTransform;
                                     //在末尾重新排列布局
-                                    FixChildPos(firstChild, ItemRePosIdx, false);
+                                    FixChildPos(firstChild, ItemRePosIdx + 1, false);
                                     UIItem ui = GetUpdatableItem(firstChild) as UIItem;
                                     pushAtIdxChangeBuffer(ui, ItemRePosIdx + MaxShowItemCount, ItemRePosIdx);
                                     //单个格子index
@@ -663,7 +663,7 @@ namespace ValsaTor
                                     ItemRePosIdx--;
                                     FixChildPos(firstChild, ItemRePosIdx, true);
                                     UIItem ui = GetUpdatableItem(firstChild) as UIItem;
-                                    pushAtIdxChangeBuffer(ui, ItemRePosIdx + 1, ItemRePosIdx + MaxShowItemCount);
+                                    pushAtIdxChangeBuffer(ui, ItemRePosIdx, ItemRePosIdx + MaxShowItemCount);
                                     //搜索结束   Grid头部格子已经经过ui回归了
                                     if (ItemRePosIdx == 0)
                                     {

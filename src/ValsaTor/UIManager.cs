@@ -226,6 +226,7 @@ namespace ValsaTor
             rect.sizeDelta = UIRootTransform.sizeDelta;
 
             Canvas canvas = go.AddComponent<Canvas>();
+            canvas.renderMode = RenderMode.WorldSpace;
 
             canvas.sortingOrder = sortingOrder;
 

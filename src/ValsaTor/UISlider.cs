@@ -113,9 +113,9 @@ namespace ValsaTor
             set { SmoothToValue(value, DEFAULT_SMOOTH_DURATION, false); }
         }
 
-        protected override void Start()
+        protected override void Awake()
         {
-            base.Start();
+            base.Awake();
             mRawValue = value;
             mSmoothValue = value;
             refreshTextInfo();

@@ -139,6 +139,8 @@ namespace LuaInterface
 
 			if (lua.LoadFile(fileName) != LuaStatus.OK)
 			{
+				// A file that does not compile has no traceback: drop the one of an earlier error.
+				LuaException.SetLastError(null);
 				return false;
 			}
 

@@ -33,6 +33,12 @@ public static class BuglyAgent
 		}
 	}
 
+	/// <summary>Removes the callback: it gets no more messages.</summary>
+	public static void UnregisterLogCallback(LogCallbackDelegate handler)
+	{
+		lock (gate) callbacks -= handler;
+	}
+
 	/// <summary>
 	/// Every callback gets the message on the thread that logged it. A callback that throws is reported
 	/// on the console and the logging call goes on; a message logged by a callback itself is not fed
