@@ -1,6 +1,6 @@
 // Stand-in for the Bugly crash-report SDK: nothing is reported to a remote service, so set-up calls
 // only keep their settings; RegisterLogCallback is real: every message of
-// Application.logMessageReceived goes on to each registered callback.
+// Application.logMessageReceived goes on to each registered callback until UnregisterLogCallback.
 using System;
 using UnityEngine;
 

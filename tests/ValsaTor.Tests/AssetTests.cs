@@ -141,9 +141,9 @@ namespace ValsaTor.Tests
                 TestGame.Frames(20, 1f);
                 mgr.LoadEntity("ava_hero");
                 bundles.ReleaseRef("ava_hero");
-                TestGame.Frames(20, 1f);
+                TestGame.Frames(30, 1f);
                 Assert.Equal(0, Refs("ava_hero"));
-                TestGame.Frames(11, 1f);
+                TestGame.Frames(1, 1f);
                 Assert.Equal(-1, Refs("ava_hero"));
                 Assert.Equal(0, Refs("atlas_icons"));
 

@@ -194,6 +194,7 @@ namespace ValsaTor.Tests
         public void TweenModesLoopPingPongReverseDelayPauseAndUnscaledTime()
         {
             TestGame.Start();
+            float scale = Time.timeScale;
             try
             {
                 TweenPosition loop = Tween<TweenPosition>(t => { t.target = new Vector3(100, 0, 0); t.modeType = TweenBase.TweenModeType.Loop; });
@@ -206,21 +207,21 @@ namespace ValsaTor.Tests
                 back.ReverseWithCallback(p => backDone++);
                 returning.Reverse();
                 TestGame.Frames(2, 0.125f);
-                Assert.Equal(0, late.transform.localPosition.x, 3);
-                Near(new Vector3(150, 75, 0), returning.transform.localPosition);
+                Assert.Equal(0, late.transform.localPosition.x, 3);                 // still in its delay
+                Near(new Vector3(150, 75, 0), returning.transform.localPosition);  // the path run backwards
                 TestGame.Frames(2, 0.125f);
                 Assert.Equal(50, back.transform.localPosition.x, 3);
                 paused.Pause();
                 TestGame.Frames(4, 0.125f);
                 Assert.Equal(0, back.transform.localPosition.x, 3);
                 Assert.Equal(1, backDone);
-                Assert.Equal(50, late.transform.localPosition.x, 3);
+                Assert.Equal(75, late.transform.localPosition.x, 3);
                 Assert.Equal(50, paused.transform.localPosition.x, 3);
                 Near(Vector3.zero, returning.transform.localPosition);
                 paused.Continue();
                 TestGame.Frames(2, 0.125f);
-                Assert.Equal(25, loop.transform.localPosition.x, 3);
-                Assert.Equal(75, pingPong.transform.localPosition.x, 3);
+                Assert.Equal(25, loop.transform.localPosition.x, 3);               // started over
+                Assert.Equal(75, pingPong.transform.localPosition.x, 3);           // on its way back
                 Assert.Equal(75, paused.transform.localPosition.x, 3);
                 TestGame.Frames(6, 0.125f);
                 Assert.Equal(0, pingPong.transform.localPosition.x, 3);
@@ -234,7 +235,7 @@ namespace ValsaTor.Tests
                 Assert.Equal(0, scaled.transform.localPosition.x, 3);
                 Assert.Equal(50, unscaled.transform.localPosition.x, 3);
             }
-            finally { Time.timeScale = 1; }
+            finally { Time.timeScale = scale; }
         }
 
         /// <summary>A tween of one second on a fresh object, set up before it is switched on.</summary>

@@ -127,7 +127,7 @@ namespace ValsaTor.Tests
                 StartLua(server);
                 Assert.False(Lua("http:PostStrings(url(C.SERVER_API_HTTPS_GET_USERINFO), {}, done, true)"));
                 TestGame.Until(() => Connection.Token != "");
-                Assert.Contains(TestGame.Log, l => l.Contains("ErrorCode: 401"));
+                Assert.Single(TestGame.Logged(" <<<<<<<ErrorCode: 401"));
                 Assert.True(Lua("G.IsLogined = true http:PostStrings(url(C.SERVER_API_HTTPS_GET_USERINFO), {}, done, true)"));
             }
         }
@@ -234,7 +234,7 @@ namespace ValsaTor.Tests
                 Assert.Equal(0, zero);
                 Assert.Equal(1, now);
                 Assert.Equal(2, thrown);
-                Assert.Equal(2, TestGame.Log.FindAll(l => l.Contains("bad Timer Callback Execute Exception : boom!")).Count);
+                Assert.Equal(2, TestGame.Logged("bad Timer Callback Execute Exception : boom!").Count);
             }
             finally { Timers.Remove(p); }
         }

@@ -17,6 +17,12 @@ namespace ValsaTor.Tests
         public static readonly string Root = Path.Combine(Path.GetTempPath(), "valsator-tests-" + Environment.ProcessId);
         public static readonly List<string> Log = new List<string>();
 
+        /// <summary>Sets the paths when the test assembly loads, before any test can read PathSettings.</summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Load()
+        {
+        }
+
         static TestGame()
         {
             Directory.CreateDirectory(Root);

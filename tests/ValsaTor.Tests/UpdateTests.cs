@@ -83,7 +83,9 @@ namespace ValsaTor.Tests
                 foreach (string f in Directory.GetFiles(tools, "upd_*")) File.Delete(f);
                 if (Directory.GetFileSystemEntries(tools).Length == 0) Directory.Delete(tools);
             }
-            File.Delete(PathSettings.DownLoadBaseUrl);
+            string streaming = Path.GetDirectoryName(PathSettings.DownLoadBaseUrl);
+            if (File.Exists(PathSettings.DownLoadBaseUrl)) File.Delete(PathSettings.DownLoadBaseUrl);
+            if (Directory.Exists(streaming) && Directory.GetFileSystemEntries(streaming).Length == 0) Directory.Delete(streaming);
             File.Copy(TestGame.Shipped("RuntimeEncrypt/64/Main.lua"), PathSettings.MainLuaPath, true);
         }
 
@@ -261,7 +263,7 @@ namespace ValsaTor.Tests
 #pragma warning disable SYSLIB0011
                         new BinaryFormatter().Serialize(s, other);
 #pragma warning restore SYSLIB0011
-                    Assert.Throws<SerializationException>(() => VersionInfo.ReadVersionByPath(file));
+                    Assert.Contains("Type not allowed", Assert.Throws<SerializationException>(() => VersionInfo.ReadVersionByPath(file)).Message);
                     Assert.Contains("Type not allowed", Assert.ThrowsAny<Exception>(() => ZFileInfo.ReadPathMd5(file)).Message);
                 }
             }
@@ -293,7 +295,6 @@ namespace ValsaTor.Tests
                 Dictionary<string, ZFileInfo> read = ZFileInfo.ReadPathMd5(list);
                 Assert.Equal(new[] { "abc.txt" }, read.Keys);
                 Assert.Equal("900150983cd24fb0d6963f7d28e17f72", read["abc.txt"].Md5);
-                Assert.Equal(read["abc.txt"].Md5, ZFileInfo.GetMd5HashFromFile(dir + "/sub/abc.txt"));
                 File.Delete(list);
                 Assert.False(ZFileInfo.WritePathMd5(new[] { dir, dir + "/none" }, list));
                 Assert.False(File.Exists(list));

@@ -43,7 +43,7 @@ namespace ValsaTor.Tests
             { "base/ui/ui_atlas_vt", "gameobject ui_atlas_vt\n  component ValsaTor.UIAtlas Sprites=vt@star,vt@run1,vt@run2,vt@run3,vt@jump2\n" },
         };
 
-        /// <summary>Writes the bundles, starts the game and waits for Lua, adds the panel, runs the
+        /// <summary>Writes the bundles, starts the game (which loads the manifest) and waits for Lua, adds the panel, runs the
         /// test, then unloads every bundle still held and removes the files.</summary>
         private static void WithViews(Action<UIManager> test)
         {
@@ -56,7 +56,6 @@ namespace ValsaTor.Tests
             {
                 TestGame.Start();
                 TestGame.Until(() => TestGame.Logged("OnMainStart").Count > 0);
-                IManager<AssetBundleMgr>.Instance.LoadManifest();
                 IManager<UIManager>.Instance.AddCanvasPanel(Panel, 10);
                 test(IManager<UIManager>.Instance);
             }

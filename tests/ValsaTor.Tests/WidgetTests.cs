@@ -25,7 +25,6 @@ namespace ValsaTor.Tests
                 button.SetExtenParam(1, "p1");
                 button.MsgClickable.EnvetPressDownKey = "DownOk";
                 button.MsgClickable.EnvetPressUpKey = "UpOk";
-                button.MsgClickable.TriggerSound = "wav_wgtclick";
                 Tap(ScreenOf(button));
                 Assert.Equal(new[] { "DownOk\tp0\tp1", "UpOk\tp0\tp1", "ClickOk\tp0\tp1" }, Lua());
                 AudioSource sound = IManager<AudioManager>.Instance.Root.transform.Find("wav_wgtclick").GetComponent<AudioSource>();
@@ -352,7 +351,7 @@ namespace ValsaTor.Tests
                 Assert.Equal(2, drop.value);
                 Assert.Equal("C", drop.SelectOptionText);
                 Assert.Single(Lua());
-                Assert.StartsWith("Pick	", Lua()[0]);
+                Assert.StartsWith("Pick\t", Lua()[0]);
 
                 UIInputField field = Widget<UIInputField>(panel, new Vector2(0, -300), new Vector2(300, 60));
                 field.maxCharCount = 5;
@@ -493,7 +492,9 @@ namespace ValsaTor.Tests
             UISprite face = Widget<UISprite>(panel, pos, new Vector2(200, 80), name);
             Widget<UILabel>(face.transform, Vector2.zero, new Vector2(200, 80)).raycastTarget = false;
             TestGame.Frames(25);                                // clicks count from 0.35 s of play on
-            return face.gameObject.AddComponent<UIButton>();
+            UIButton button = face.gameObject.AddComponent<UIButton>();
+            button.MsgClickable.TriggerSound = "wav_wgtclick";
+            return button;
         }
 
         static UIToggle Toggle(Transform panel, UIToggleGroup group, Vector2 pos)
@@ -501,6 +502,7 @@ namespace ValsaTor.Tests
             UISprite face = Widget<UISprite>(panel, pos, new Vector2(100, 100), "toggle");
             UIToggle toggle = face.gameObject.AddComponent<UIToggle>();
             toggle.SetGroup(group);
+            toggle.MsgClickable.TriggerSound = "wav_wgtclick";
             return toggle;
         }
 
