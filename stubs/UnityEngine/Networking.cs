@@ -12,7 +12,6 @@ namespace UnityEngine.Networking
 	public class UploadHandler
 	{
 		internal byte[] payload;
-		public byte[] data { get { return payload; } }
 	}
 
 	public sealed class UploadHandlerRaw : UploadHandler
@@ -27,12 +26,9 @@ namespace UnityEngine.Networking
 		public string text { get { return received == null ? null : System.Text.Encoding.UTF8.GetString(received); } }
 	}
 
-	public sealed class DownloadHandlerBuffer : DownloadHandler { }
-
 	public sealed class UnityWebRequestAsyncOperation : AsyncOperation
 	{
 		internal UnityWebRequest request;
-		public UnityWebRequest webRequest { get { return request; } }
 		public override bool isDone { get { return request.isDone; } }
 		public override float progress { get { return request.isDone ? 1 : request.downloadProgress; } }
 	}
@@ -45,12 +41,11 @@ namespace UnityEngine.Networking
 		private volatile bool done;
 		private long received, expected;
 
-		public string url;
-		public string method;
+		private readonly string url, method;
 		/// <summary>Seconds; 0 waits as long as the transport does.</summary>
 		public int timeout;
 		public UploadHandler uploadHandler;
-		public DownloadHandler downloadHandler = new DownloadHandlerBuffer();
+		public DownloadHandler downloadHandler = new DownloadHandler();
 		public long responseCode { get; private set; }
 		public string error { get; private set; }
 		public bool isNetworkError { get; private set; }
@@ -58,7 +53,7 @@ namespace UnityEngine.Networking
 		public bool isDone { get { return done; } }
 		public float downloadProgress { get { return done ? 1 : expected > 0 ? (float)received / expected : 0; } }
 
-		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
+		private UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
 		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
 		public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, "HEAD"); }

@@ -135,7 +135,8 @@ namespace ValsaTor.Tests
                 bundles.ReleaseRef("ava_hero");
                 Assert.Equal(new[] { 0, 2, 2 }, new[] { Refs("ava_hero"), Refs("tex_skin"), Refs("tex_base") });
 
-                // Atlases are kept when nothing refers to them; the others unload 30 s after their last reference.
+                // Atlases are kept when nothing refers to them; the others unload 30 s after their last
+                // reference, a new reference restarting the wait.
                 mgr.LoadAtlas("atlas_icons");
                 bundles.ReleaseRef("atlas_icons");
                 TestGame.Frames(20, 1f);
