@@ -28,7 +28,7 @@ public static class Program
     }
 
     /// <summary>Sets the engine's paths before anything reads them, then points the server
-    /// addresses at the given server.</summary>
+    /// addresses and the update URLs at the given server (or the settings' own address).</summary>
     public static void Configure(Dictionary<string, string> options)
     {
         string value;
@@ -39,9 +39,9 @@ public static class Program
         {
             GlobalSettings.Instance.Connection.SERVER_ADDR_EDITOR = value;
             GlobalSettings.Instance.Connection.SERVER_ADDR_DEVICE = value;
-            PathSettings.DownLoadVersionUrl = value + "/test/newversion.zip";
-            PathSettings.DownLoadFolderPath = value + "/test/files/";
         }
+        PathSettings.DownLoadVersionUrl = GlobalSettings.Instance.Connection.SERVER_ADDR + "/test/newversion.zip";
+        PathSettings.DownLoadFolderPath = GlobalSettings.Instance.Connection.SERVER_ADDR + "/test/files/";
     }
 
     /// <summary>The start scene: UIRoot with its UICamera, the main camera, the EventSystem, then GameMain, whose

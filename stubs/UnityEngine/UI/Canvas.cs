@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's canvas side: Canvas (a root canvas in ScreenSpaceOverlay, or in
 // ScreenSpaceCamera with a camera outside it, has its RectTransform driven to cover the screen, as
 // the engine does; its LateUpdate runs the UI rebuild pass once a frame), CanvasRenderer (keeps the
-// colour and the mesh a Graphic gave it), CanvasGroup, RectTransformUtility with the real screen <->
+// colour, material, texture and mesh a Graphic gave it), RectTransformUtility with the real screen <->
 // rectangle maths, Renderer/LineRenderer (keep their values) and RectOffset. No rendering.
 using System;
 using System.Collections.Generic;
@@ -10,22 +10,16 @@ namespace UnityEngine
 {
 	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
-	public interface ICanvasRaycastFilter { bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera); }
-
 	[RequireComponent(typeof(RectTransform))]
 	public sealed partial class Canvas : Behaviour
 	{
-		private static Material defaultMaterial, etc1Material;
+		private static Material defaultMaterial;
 		internal static readonly List<Canvas> enabledCanvases = new List<Canvas>();
 		public RenderMode renderMode = RenderMode.ScreenSpaceOverlay;
 		public Camera worldCamera;
 		public float planeDistance = 100;
 		public bool overrideSorting;
-		public string sortingLayerName = "Default";
-		public int sortingLayerID;
-		public bool pixelPerfect;
 		public float referencePixelsPerUnit = 100;
-		public float normalizedSortingGridSize = 0.1f;
 		private int order;
 		private float scale = 1;
 
@@ -52,18 +46,14 @@ namespace UnityEngine
 		}
 		public float scaleFactor { get { return isRootCanvas ? scale : rootCanvas.scaleFactor; } set { scale = value > 0 ? value : 1; } }
 		public int renderOrder { get { return enabledCanvases.IndexOf(rootCanvas); } }
-		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 		/// <summary>The canvas whose order its graphics sort by: the nearest that is root or overrides sorting.</summary>
 		internal Canvas SortingCanvas { get { Canvas c = this; while (!c.isRootCanvas && !c.overrideSorting) c = c.ParentCanvas; return c; } }
 
 		public static Material GetDefaultCanvasMaterial() { return defaultMaterial ?? (defaultMaterial = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }); }
-		public static Material GetETC1SupportedCanvasMaterial() { return etc1Material ?? (etc1Material = new Material(Shader.Find("UI/DefaultETC1")) { name = "ETC1 Supported UI Material" }); }
-		/// <summary>Runs the layout and graphic rebuild pass now.</summary>
-		public static void ForceUpdateCanvases() { UI.CanvasUpdateRegistry.PerformUpdate(true); }
 
 		private void OnEnable() { if (!enabledCanvases.Contains(this)) enabledCanvases.Add(this); DriveRootRect(); }
 		private void OnDisable() { enabledCanvases.Remove(this); }
-		private void LateUpdate() { UI.CanvasUpdateRegistry.PerformUpdate(false); }
+		private void LateUpdate() { UI.CanvasUpdateRegistry.PerformUpdate(); }
 
 		/// <summary>A root screen-space canvas covers the screen: in front of its camera at planeDistance,
 		/// or in overlay with one world unit per screen pixel, its size the screen over scaleFactor.</summary>
@@ -104,30 +94,14 @@ namespace UnityEngine
 		[NonSerialized] private readonly List<int> indices = new List<int>();
 		[NonSerialized] private Material material;
 		[NonSerialized] private Texture texture;
-		public bool cull;
-		public bool hasMoved;
-		public bool cullTransparentMesh;
 
 		public void SetColor(Color c) { color = c; }
 		public Color GetColor() { return color; }
-		public void SetAlpha(float alpha) { color.a = alpha; }
 		public float GetAlpha() { return color.a; }
-		public int materialCount { get { return material == null ? 0 : 1; } set { } }
 		public void SetMaterial(Material m, int index) { material = m; }
-		public void SetMaterial(Material m, Texture t) { material = m; texture = t; }
-		public Material GetMaterial() { return material; }
-		public Material GetMaterial(int index) { return material; }
 		public void SetTexture(Texture t) { texture = t; }
 		/// <summary>The texture last set (a stand-in extra, for a run to look at).</summary>
 		public Texture mainTexture { get { return texture; } }
-		public void SetVertices(List<UIVertex> verts)
-		{
-			vertices.Clear();
-			indices.Clear();
-			vertices.AddRange(verts);
-			for (int i = 0; i < verts.Count; i++) indices.Add(i);
-		}
-		public void SetVertices(UIVertex[] verts, int size) { SetVertices(new List<UIVertex>(verts).GetRange(0, size)); }
 		internal void SetMesh(List<UIVertex> verts, List<int> tris)
 		{
 			vertices.Clear();
@@ -136,19 +110,8 @@ namespace UnityEngine
 			indices.AddRange(tris);
 		}
 		public void Clear() { vertices.Clear(); indices.Clear(); }
-		/// <summary>Stand-in extras for a run to look at the mesh: vertex count, vertices, triangle indices.</summary>
+		/// <summary>A stand-in extra for a run to look at the mesh: the vertex count.</summary>
 		public int vertexCount { get { return vertices.Count; } }
-		public void GetVertices(List<UIVertex> list) { list.Clear(); list.AddRange(vertices); }
-		public void GetIndices(List<int> list) { list.Clear(); list.AddRange(indices); }
-	}
-
-	public sealed partial class CanvasGroup : Behaviour, ICanvasRaycastFilter
-	{
-		public float alpha = 1;
-		public bool interactable = true;
-		public bool blocksRaycasts = true;
-		public bool ignoreParentGroups;
-		public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
 	}
 
 	public static partial class RectTransformUtility
@@ -182,7 +145,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint) { return RectangleContainsScreenPoint(rect, screenPoint, null); }
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
 		{
 			Vector2 local;
@@ -196,19 +158,12 @@ namespace UnityEngine
 			if (cam == null) return new Vector2(worldPoint.x, worldPoint.y);
 			return cam.WorldToScreenPoint(worldPoint);
 		}
-
-		public static Vector2 PixelAdjustPoint(Vector2 point, Transform elementTransform, Canvas canvas) { return point; }
-		public static Rect PixelAdjustRect(RectTransform rectTransform, Canvas canvas) { return rectTransform.rect; }
 	}
 
 	public partial class Renderer : Component
 	{
 		[NonSerialized] private Material instance;
-		public bool enabled = true;
 		public Material sharedMaterial;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		/// <summary>This renderer's own copy of the shared material, made on first use.</summary>
 		public Material material
 		{
@@ -226,26 +181,16 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Keeps its points and settings.</summary>
+	/// <summary>Keeps its points.</summary>
 	public partial class LineRenderer : Renderer
 	{
 		private Vector3[] points = new Vector3[0];
-		public bool useWorldSpace = true;
-		public bool loop;
-		public float startWidth = 1, endWidth = 1, widthMultiplier = 1;
-		public Color startColor = Color.white, endColor = Color.white;
 
 		public int positionCount
 		{
 			get { return points.Length; }
 			set { Vector3[] p = new Vector3[Math.Max(0, value)]; Array.Copy(points, p, Math.Min(points.Length, p.Length)); points = p; }
 		}
-		public void SetPosition(int index, Vector3 position)
-		{
-			if (index < 0 || index >= points.Length) throw new ArgumentOutOfRangeException("index");
-			points[index] = position;
-		}
-		public Vector3 GetPosition(int index) { return points[index]; }
 		/// <summary>Sets as many points as both the array and positionCount allow.</summary>
 		public void SetPositions(Vector3[] positions) { Array.Copy(positions, points, Math.Min(positions.Length, points.Length)); }
 		public int GetPositions(Vector3[] positions) { int n = Math.Min(positions.Length, points.Length); Array.Copy(points, positions, n); return n; }
@@ -255,10 +200,7 @@ namespace UnityEngine
 	public partial class RectOffset
 	{
 		public int left, right, top, bottom;
-		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
 		public int horizontal { get { return left + right; } }
 		public int vertical { get { return top + bottom; } }
-		public override string ToString() { return string.Format("RectOffset (l:{0} r:{1} t:{2} b:{3})", left, right, top, bottom); }
 	}
 }

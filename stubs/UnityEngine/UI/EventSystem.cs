@@ -1,7 +1,7 @@
 // Stand-in for Unity's event system (UnityEngine.EventSystems): UIBehaviour, EventSystem (current,
 // selection, RaycastAll over the raycasters sorted top-most first), the event data, RaycastResult,
 // BaseRaycaster, the handler interfaces, ExecuteEvents, and StandaloneInputModule turning the touches
-// and mouse that the host feeds into Input into pointer events (down, up, click, drag, drop).
+// and mouse that the host feeds into Input into pointer events (down, up, click, drag).
 using System;
 using System.Collections.Generic;
 
@@ -16,21 +16,13 @@ namespace UnityEngine.EventSystems
 		protected virtual void OnDisable() { }
 		protected virtual void OnDestroy() { }
 		public virtual bool IsActive() { return isActiveAndEnabled; }
-		protected virtual void OnValidate() { }
-		protected virtual void Reset() { }
 		protected virtual void OnRectTransformDimensionsChange() { }
-		protected virtual void OnBeforeTransformParentChanged() { }
 		protected virtual void OnTransformParentChanged() { }
-		protected virtual void OnDidApplyAnimationProperties() { }
-		protected virtual void OnCanvasGroupChanged() { }
-		protected virtual void OnCanvasHierarchyChanged() { }
 		public bool IsDestroyed() { return this == null; }
 		internal void SendRectTransformDimensionsChange() { OnRectTransformDimensionsChange(); }
 	}
 
 	public interface IEventSystemHandler { }
-	public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-	public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
@@ -38,12 +30,7 @@ namespace UnityEngine.EventSystems
 	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
-	public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
-	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-	public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-	public interface ICancelHandler : IEventSystemHandler { void OnCancel(BaseEventData eventData); }
 
 	public abstract class AbstractEventData
 	{
@@ -55,72 +42,38 @@ namespace UnityEngine.EventSystems
 
 	public class BaseEventData : AbstractEventData
 	{
-		private readonly EventSystem system;
-		public BaseEventData(EventSystem eventSystem) { system = eventSystem; }
-		public BaseInputModule currentInputModule { get { return system == null ? null : system.currentInputModule; } }
-		public GameObject selectedObject
-		{
-			get { return system == null ? null : system.currentSelectedGameObject; }
-			set { if (system != null) system.SetSelectedGameObject(value, this); }
-		}
+		public BaseEventData(EventSystem eventSystem) { }
 	}
 
 	public class PointerEventData : BaseEventData
 	{
 		public enum InputButton { Left = 0, Right = 1, Middle = 2 }
-		public enum FramePressState { Pressed, Released, PressedAndReleased, NotChanged }
 
-		private GameObject press;
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { eligibleForClick = false; pointerId = -1; }
 
-		public GameObject pointerEnter { get; set; }
-		public GameObject lastPress { get; private set; }
-		/// <summary>Setting it remembers the previous one as lastPress.</summary>
-		public GameObject pointerPress
-		{
-			get { return press; }
-			set { if (press == value) return; lastPress = press; press = value; }
-		}
-		public GameObject rawPointerPress { get; set; }
+		public GameObject pointerPress { get; set; }
 		public GameObject pointerDrag { get; set; }
 		public RaycastResult pointerCurrentRaycast { get; set; }
 		public RaycastResult pointerPressRaycast { get; set; }
-		public List<GameObject> hovered = new List<GameObject>();
 		public bool eligibleForClick { get; set; }
 		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
 		public Vector2 pressPosition { get; set; }
-		public float clickTime { get; set; }
-		public int clickCount { get; set; }
-		public Vector2 scrollDelta { get; set; }
 		public bool useDragThreshold { get; set; }
 		public bool dragging { get; set; }
 		public InputButton button { get; set; }
-		public Camera enterEventCamera { get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; } }
 		public Camera pressEventCamera { get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; } }
-		public bool IsPointerMoving() { return delta.sqrMagnitude > 0; }
-		public bool IsScrolling() { return scrollDelta.sqrMagnitude > 0; }
-		public override string ToString() { return "Position: " + position + " delta: " + delta + " pointerId: " + pointerId + " press: " + press; }
 	}
 
 	public struct RaycastResult
 	{
-		private GameObject hit;
-		public GameObject gameObject { get { return hit; } set { hit = value; } }
+		public GameObject gameObject;
 		public BaseRaycaster module;
 		public float distance;
 		public float index;
 		public int depth;
-		public int sortingLayer;
 		public int sortingOrder;
-		public Vector3 worldPosition;
-		public Vector3 worldNormal;
-		public Vector2 screenPosition;
-		public int displayIndex;
-		public bool isValid { get { return module != null && hit != null; } }
-		public void Clear() { this = new RaycastResult(); }
-		public override string ToString() { return isValid ? "Name: " + hit + " module: " + module + " distance: " + distance + " depth: " + depth + " sortingOrder: " + sortingOrder : ""; }
 	}
 
 	/// <summary>Finds what lies under a pointer; the enabled ones are kept in a list for EventSystem.RaycastAll.</summary>
@@ -146,7 +99,6 @@ namespace UnityEngine.EventSystems
 		}
 		protected override void OnEnable() { base.OnEnable(); if (!all.Contains(this)) all.Add(this); }
 		protected override void OnDisable() { all.Remove(this); base.OnDisable(); }
-		public override string ToString() { return "Name: " + gameObject + " eventCamera: " + eventCamera; }
 	}
 
 	public partial class EventSystem : UIBehaviour
@@ -154,33 +106,16 @@ namespace UnityEngine.EventSystems
 		private static readonly List<EventSystem> systems = new List<EventSystem>();
 		[NonSerialized] private GameObject selected;
 		[NonSerialized] private bool selecting;
-		public GameObject firstSelectedGameObject;
-		public bool sendNavigationEvents = true;
 		public int pixelDragThreshold = 10;
 
-		/// <summary>The first enabled EventSystem; setting one moves it to the front.</summary>
-		public static EventSystem current
-		{
-			get { return systems.Count > 0 ? systems[0] : null; }
-			set
-			{
-				if (value == null) return;
-				systems.Remove(value);
-				systems.Insert(0, value);
-			}
-		}
+		/// <summary>The first enabled EventSystem.</summary>
+		public static EventSystem current { get { return systems.Count > 0 ? systems[0] : null; } }
 		public GameObject currentSelectedGameObject { get { return selected; } }
 		public bool alreadySelecting { get { return selecting; } }
 		public BaseInputModule currentInputModule { get { return GetComponent<BaseInputModule>(); } }
-		public bool isFocused { get { return true; } }
 
 		protected override void OnEnable() { base.OnEnable(); if (!systems.Contains(this)) systems.Add(this); }
 		protected override void OnDisable() { systems.Remove(this); base.OnDisable(); }
-		protected override void Start()
-		{
-			base.Start();
-			if (firstSelectedGameObject != null && selected == null) SetSelectedGameObject(firstSelectedGameObject);
-		}
 		protected virtual void Update()
 		{
 			if (current != this) return;
@@ -189,7 +124,7 @@ namespace UnityEngine.EventSystems
 		}
 
 		public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
-		/// <summary>Sends OnDeselect to the old selection and OnSelect to the new one.</summary>
+		/// <summary>Sends OnSelect to the new selection.</summary>
 		public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
 		{
 			if (selecting)
@@ -201,7 +136,6 @@ namespace UnityEngine.EventSystems
 			try
 			{
 				if (selected == this.selected) return;
-				ExecuteEvents.Execute(this.selected, pointer, ExecuteEvents.deselectHandler);
 				this.selected = selected;
 				ExecuteEvents.Execute(selected, pointer, ExecuteEvents.selectHandler);
 			}
@@ -232,45 +166,23 @@ namespace UnityEngine.EventSystems
 				if (a.module.sortOrderPriority != b.module.sortOrderPriority) return b.module.sortOrderPriority.CompareTo(a.module.sortOrderPriority);
 				if (a.module.renderOrderPriority != b.module.renderOrderPriority) return b.module.renderOrderPriority.CompareTo(a.module.renderOrderPriority);
 			}
-			if (a.sortingLayer != b.sortingLayer) return b.sortingLayer.CompareTo(a.sortingLayer);
 			if (a.sortingOrder != b.sortingOrder) return b.sortingOrder.CompareTo(a.sortingOrder);
 			if (a.depth != b.depth && a.module.rootRaycaster == b.module.rootRaycaster) return b.depth.CompareTo(a.depth);
 			if (a.distance != b.distance) return a.distance.CompareTo(b.distance);
 			return a.index.CompareTo(b.index);
 		}
-
-		/// <summary>Whether the mouse (or the given touch) is over a raycast target now.</summary>
-		public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
-		public bool IsPointerOverGameObject(int pointerId)
-		{
-			BaseInputModule module = currentInputModule;
-			if (module != null && module.IsPointerOverGameObject(pointerId)) return true;
-			Vector2 pos = Input.mousePosition;
-			if (pointerId >= 0)
-			{
-				bool found = false;
-				foreach (Touch t in Input.touches) if (t.fingerId == pointerId) { pos = t.position; found = true; }
-				if (!found) return false;
-			}
-			List<RaycastResult> hits = new List<RaycastResult>();
-			RaycastAll(new PointerEventData(this) { position = pos, pointerId = pointerId }, hits);
-			return hits.Count > 0;
-		}
-		public override string ToString() { return "Selected: " + selected; }
 	}
 
 	public static class ExecuteEvents
 	{
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
-		public static T ValidateEventData<T>(BaseEventData data) where T : class
+		private static T ValidateEventData<T>(BaseEventData data) where T : class
 		{
 			if (!(data is T)) throw new ArgumentException(string.Format("Invalid type: {0} passed to event expecting {1}", data == null ? "null" : data.GetType().Name, typeof(T)));
 			return data as T;
 		}
 
-		public static readonly EventFunction<IPointerEnterHandler> pointerEnterHandler = (h, e) => h.OnPointerEnter(ValidateEventData<PointerEventData>(e));
-		public static readonly EventFunction<IPointerExitHandler> pointerExitHandler = (h, e) => h.OnPointerExit(ValidateEventData<PointerEventData>(e));
 		public static readonly EventFunction<IPointerDownHandler> pointerDownHandler = (h, e) => h.OnPointerDown(ValidateEventData<PointerEventData>(e));
 		public static readonly EventFunction<IPointerUpHandler> pointerUpHandler = (h, e) => h.OnPointerUp(ValidateEventData<PointerEventData>(e));
 		public static readonly EventFunction<IPointerClickHandler> pointerClickHandler = (h, e) => h.OnPointerClick(ValidateEventData<PointerEventData>(e));
@@ -278,12 +190,7 @@ namespace UnityEngine.EventSystems
 		public static readonly EventFunction<IBeginDragHandler> beginDragHandler = (h, e) => h.OnBeginDrag(ValidateEventData<PointerEventData>(e));
 		public static readonly EventFunction<IDragHandler> dragHandler = (h, e) => h.OnDrag(ValidateEventData<PointerEventData>(e));
 		public static readonly EventFunction<IEndDragHandler> endDragHandler = (h, e) => h.OnEndDrag(ValidateEventData<PointerEventData>(e));
-		public static readonly EventFunction<IDropHandler> dropHandler = (h, e) => h.OnDrop(ValidateEventData<PointerEventData>(e));
-		public static readonly EventFunction<IScrollHandler> scrollHandler = (h, e) => h.OnScroll(ValidateEventData<PointerEventData>(e));
 		public static readonly EventFunction<ISelectHandler> selectHandler = (h, e) => h.OnSelect(e);
-		public static readonly EventFunction<IDeselectHandler> deselectHandler = (h, e) => h.OnDeselect(e);
-		public static readonly EventFunction<ISubmitHandler> submitHandler = (h, e) => h.OnSubmit(e);
-		public static readonly EventFunction<ICancelHandler> cancelHandler = (h, e) => h.OnCancel(e);
 
 		/// <summary>The components of the object that take T: active and enabled behaviours, or plain components.</summary>
 		private static List<T> Handlers<T>(GameObject target) where T : IEventSystemHandler
@@ -319,12 +226,11 @@ namespace UnityEngine.EventSystems
 			return null;
 		}
 
-		public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return Handlers<T>(go).Count > 0; }
-
+		/// <summary>The first object up the parents that handles T.</summary>
 		public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
 		{
 			for (Transform t = root == null ? null : root.transform; t != null; t = t.parent)
-				if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
+				if (Handlers<T>(t.gameObject).Count > 0) return t.gameObject;
 			return null;
 		}
 	}
@@ -333,7 +239,6 @@ namespace UnityEngine.EventSystems
 	{
 		protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
 		public abstract void Process();
-		public virtual bool IsPointerOverGameObject(int pointerId) { return false; }
 		protected static RaycastResult FindFirstRaycast(List<RaycastResult> candidates)
 		{
 			foreach (RaycastResult r in candidates) if (r.gameObject != null) return r;
@@ -342,18 +247,12 @@ namespace UnityEngine.EventSystems
 	}
 
 	/// <summary>Turns Input's touches (or, without touches, the mouse's left button) into pointer events
-	/// on what EventSystem.RaycastAll finds: enter/exit, down, up, click, drag and drop.</summary>
+	/// on what EventSystem.RaycastAll finds: down, up, click and drag.</summary>
 	[RequireComponent(typeof(EventSystem))]
 	public class StandaloneInputModule : BaseInputModule
 	{
 		[NonSerialized] private readonly Dictionary<int, PointerEventData> pointers = new Dictionary<int, PointerEventData>();
 		[NonSerialized] private readonly List<RaycastResult> hits = new List<RaycastResult>();
-
-		public override bool IsPointerOverGameObject(int pointerId)
-		{
-			PointerEventData data;
-			return pointers.TryGetValue(pointerId, out data) && data.pointerEnter != null;
-		}
 
 		public override void Process()
 		{
@@ -379,12 +278,6 @@ namespace UnityEngine.EventSystems
 			RaycastResult hit = FindFirstRaycast(hits);
 			data.pointerCurrentRaycast = hit;
 			GameObject over = hit.gameObject;
-			if (data.pointerEnter != over)
-			{
-				ExecuteEvents.ExecuteHierarchy(data.pointerEnter, data, ExecuteEvents.pointerExitHandler);
-				data.pointerEnter = over;
-				ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerEnterHandler);
-			}
 			if (pressed) Press(system, data, hit, over);
 			if (released) Release(data, over, touch);
 			else if (data.pointerDrag != null) Drag(system, data);
@@ -400,12 +293,7 @@ namespace UnityEngine.EventSystems
 			data.pointerPressRaycast = hit;
 			GameObject selectable = ExecuteEvents.GetEventHandler<ISelectHandler>(over);
 			if (selectable != system.currentSelectedGameObject) system.SetSelectedGameObject(null, data);
-			GameObject handler = ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
-			float now = Time.unscaledTime;
-			data.clickCount = handler != null && handler == data.lastPress && now - data.clickTime < 0.3f ? data.clickCount + 1 : 1;
-			data.clickTime = now;
-			data.pointerPress = handler;
-			data.rawPointerPress = over;
+			data.pointerPress = ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
 			data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(over);
 			if (data.pointerDrag != null) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
 		}
@@ -416,20 +304,12 @@ namespace UnityEngine.EventSystems
 			GameObject clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
 			if (data.pointerPress != null && data.pointerPress == clickHandler && data.eligibleForClick)
 				ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
-			else if (data.pointerDrag != null && data.dragging)
-				ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.dropHandler);
 			data.eligibleForClick = false;
 			data.pointerPress = null;
-			data.rawPointerPress = null;
 			if (data.pointerDrag != null && data.dragging) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
 			data.dragging = false;
 			data.pointerDrag = null;
-			if (touch)
-			{
-				ExecuteEvents.ExecuteHierarchy(data.pointerEnter, data, ExecuteEvents.pointerExitHandler);
-				data.pointerEnter = null;
-				pointers.Remove(data.pointerId);
-			}
+			if (touch) pointers.Remove(data.pointerId);
 		}
 
 		private void Drag(EventSystem system, PointerEventData data)
@@ -446,7 +326,6 @@ namespace UnityEngine.EventSystems
 				ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
 				data.eligibleForClick = false;
 				data.pointerPress = null;
-				data.rawPointerPress = null;
 			}
 			ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
 		}

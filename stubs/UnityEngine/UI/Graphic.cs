@@ -1,13 +1,14 @@
 // Stand-in for Unity's UI graphics (UnityEngine.UI): Graphic, MaskableGraphic, Image, RawImage, Text,
 // VertexHelper, GraphicRaycaster and the rebuild pass (CanvasUpdateRegistry), plus DataUtility
-// (UnityEngine.Sprites). Nothing is drawn: a dirty graphic's OnPopulateMesh runs in the rebuild pass
-// (once a frame from an active Canvas's LateUpdate, or Canvas.ForceUpdateCanvases) and its vertices
+// (UnityEngine.Sprites) and CompareFunction (UnityEngine.Rendering). Nothing is drawn: a dirty graphic's OnPopulateMesh runs in the rebuild pass
+// (once a frame from an active Canvas's LateUpdate) and its vertices
 // go to its CanvasRenderer, where they can be looked at.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
+// (UILabel names this namespace in a using directive; the enum keeps it in being.)
 namespace UnityEngine.Rendering
 {
 	public enum CompareFunction { Disabled = 0, Never = 1, Less = 2, Equal = 3, LessEqual = 4, Greater = 5, NotEqual = 6, GreaterEqual = 7, Always = 8 }
@@ -26,17 +27,6 @@ namespace UnityEngine.Sprites
 			float w = sprite.texture.width, h = sprite.texture.height;
 			return new Vector4(r.x / w, r.y / h, r.xMax / w, r.yMax / h);
 		}
-		/// <summary>UV rectangle inside the border.</summary>
-		public static Vector4 GetInnerUV(Sprite sprite)
-		{
-			if (sprite == null || sprite.texture == null) return new Vector4(0, 0, 1, 1);
-			Rect r = sprite.textureRect;
-			Vector4 b = sprite.border;
-			float w = sprite.texture.width, h = sprite.texture.height;
-			return new Vector4((r.x + b.x) / w, (r.y + b.y) / h, (r.xMax - b.z) / w, (r.yMax - b.w) / h);
-		}
-		public static Vector4 GetPadding(Sprite sprite) { return Vector4.zero; }
-		public static Vector2 GetMinSize(Sprite sprite) { return sprite == null ? Vector2.zero : new Vector2(sprite.border.x + sprite.border.z, sprite.border.y + sprite.border.w); }
 	}
 }
 
@@ -47,9 +37,6 @@ namespace UnityEngine.UI
 	public interface ICanvasElement
 	{
 		void Rebuild(CanvasUpdate executing);
-		Transform transform { get; }
-		void LayoutComplete();
-		void GraphicUpdateComplete();
 		bool IsDestroyed();
 	}
 
@@ -58,7 +45,6 @@ namespace UnityEngine.UI
 	public static class CanvasUpdateRegistry
 	{
 		private static readonly List<ICanvasElement> graphicQueue = new List<ICanvasElement>();
-		private static readonly List<ICanvasElement> layoutQueue = new List<ICanvasElement>();
 		private static int lastFrame = -1;
 		private static bool updating;
 
@@ -68,25 +54,17 @@ namespace UnityEngine.UI
 			graphicQueue.Add(element);
 			return true;
 		}
-		public static void RegisterCanvasElementForLayoutRebuild(ICanvasElement element)
-		{
-			if (element != null && !layoutQueue.Contains(element)) layoutQueue.Add(element);
-		}
-		public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) { graphicQueue.Remove(element); layoutQueue.Remove(element); }
-		public static bool IsRebuildingGraphics() { return updating; }
-		public static bool IsRebuildingLayout() { return updating; }
+		public static void UnRegisterCanvasElementForRebuild(ICanvasElement element) { graphicQueue.Remove(element); }
 
-		internal static void PerformUpdate(bool force)
+		internal static void PerformUpdate()
 		{
-			if (updating || (!force && lastFrame == Time.frameCount)) return;
+			if (updating || lastFrame == Time.frameCount) return;
 			lastFrame = Time.frameCount;
 			updating = true;
 			try
 			{
 				foreach (Canvas c in Canvas.enabledCanvases.ToArray()) if (c != null) c.DriveRootRect();
 				foreach (Graphic g in Graphic.enabledGraphics.ToArray()) if (g != null) g.CheckRectSize();
-				foreach (ICanvasElement e in layoutQueue.ToArray()) if (!e.IsDestroyed()) e.Rebuild(CanvasUpdate.Layout);
-				layoutQueue.Clear();
 				LayoutRebuilder.RebuildAll();
 				ICanvasElement[] dirty = graphicQueue.ToArray();
 				graphicQueue.Clear();
@@ -95,7 +73,6 @@ namespace UnityEngine.UI
 					if (e.IsDestroyed()) continue;
 					try { e.Rebuild(CanvasUpdate.PreRender); }
 					catch (Exception ex) { Debug.LogException(ex); }
-					e.GraphicUpdateComplete();
 				}
 			}
 			finally { updating = false; }
@@ -103,25 +80,18 @@ namespace UnityEngine.UI
 	}
 
 	/// <summary>Collects a mesh: vertices and triangle indices.</summary>
-	public class VertexHelper : IDisposable
+	public class VertexHelper
 	{
 		private readonly List<UIVertex> vertices = new List<UIVertex>();
 		private readonly List<int> indices = new List<int>();
 
-		public VertexHelper() { }
 		public int currentVertCount { get { return vertices.Count; } }
-		public int currentIndexCount { get { return indices.Count; } }
 		public void Clear() { vertices.Clear(); indices.Clear(); }
-		public void Dispose() { Clear(); }
 
-		public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = vertices[i]; }
-		public void SetUIVertex(UIVertex vertex, int i) { vertices[i] = vertex; }
-		public void AddVert(Vector3 position, Color32 color, Vector2 uv0, Vector2 uv1, Vector3 normal, Vector4 tangent)
+		public void AddVert(Vector3 position, Color32 color, Vector2 uv0)
 		{
-			vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0, uv1 = uv1, normal = normal, tangent = tangent });
+			vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0, normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1) });
 		}
-		public void AddVert(Vector3 position, Color32 color, Vector2 uv0) { AddVert(position, color, uv0, Vector2.zero, Vector3.back, new Vector4(1, 0, 0, -1)); }
-		public void AddVert(UIVertex v) { vertices.Add(v); }
 		public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
 		/// <summary>Four corners in order; triangles 0-1-2 and 2-3-0.</summary>
 		public void AddUIVertexQuad(UIVertex[] verts)
@@ -130,11 +100,6 @@ namespace UnityEngine.UI
 			for (int i = 0; i < 4; i++) vertices.Add(verts[i]);
 			AddTriangle(start, start + 1, start + 2);
 			AddTriangle(start + 2, start + 3, start);
-		}
-		public void AddUIVertexStream(List<UIVertex> verts, List<int> indices)
-		{
-			if (verts != null) vertices.AddRange(verts);
-			if (indices != null) this.indices.AddRange(indices);
 		}
 		/// <summary>Every three vertices make a triangle.</summary>
 		public void AddUIVertexTriangleStream(List<UIVertex> verts)
@@ -157,7 +122,6 @@ namespace UnityEngine.UI
 	public abstract partial class Graphic : UIBehaviour, ICanvasElement
 	{
 		internal static readonly List<Graphic> enabledGraphics = new List<Graphic>();
-		public static Material defaultGraphicMaterial { get { return Canvas.GetDefaultCanvasMaterial(); } }
 		protected static Texture2D s_WhiteTexture { get { return Texture2D.whiteTexture; } }
 
 		[SerializeField] protected Material m_Material;
@@ -184,13 +148,11 @@ namespace UnityEngine.UI
 			}
 		}
 		public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
-		public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
 		public virtual Material material
 		{
-			get { return m_Material != null ? m_Material : defaultMaterial; }
+			get { return m_Material != null ? m_Material : Canvas.GetDefaultCanvasMaterial(); }
 			set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); }
 		}
-		public virtual Material materialForRendering { get { return material; } }
 		public virtual Texture mainTexture { get { return s_WhiteTexture; } }
 
 		/// <summary>Draw order on its sorting canvas (depth-first over the hierarchy); -1 when not drawn.</summary>
@@ -221,8 +183,7 @@ namespace UnityEngine.UI
 			return -1;
 		}
 
-		public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
-		public virtual void SetLayoutDirty() { if (IsActive()) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
+		public virtual void SetAllDirty() { SetVerticesDirty(); SetMaterialDirty(); }
 		public virtual void SetVerticesDirty()
 		{
 			if (!IsActive()) return;
@@ -253,10 +214,8 @@ namespace UnityEngine.UI
 		}
 		protected override void OnRectTransformDimensionsChange()
 		{
-			if (gameObject.activeInHierarchy) { SetVerticesDirty(); SetLayoutDirty(); }
+			if (gameObject.activeInHierarchy) SetVerticesDirty();
 		}
-		protected override void OnTransformParentChanged() { base.OnTransformParentChanged(); SetAllDirty(); }
-		protected override void OnCanvasHierarchyChanged() { SetAllDirty(); }
 		/// <summary>The engine tells a UI behaviour when its rect changed size; here the rebuild pass looks.</summary>
 		internal void CheckRectSize()
 		{
@@ -270,16 +229,14 @@ namespace UnityEngine.UI
 
 		public virtual void Rebuild(CanvasUpdate update)
 		{
-			if (update != CanvasUpdate.PreRender || canvasRenderer.cull) return;
+			if (update != CanvasUpdate.PreRender) return;
 			if (vertsDirty) { UpdateGeometry(); vertsDirty = false; }
 			if (materialDirty) { UpdateMaterial(); materialDirty = false; }
 		}
-		public virtual void LayoutComplete() { }
-		public virtual void GraphicUpdateComplete() { }
 		protected virtual void UpdateMaterial()
 		{
 			if (!IsActive()) return;
-			canvasRenderer.SetMaterial(materialForRendering, 0);
+			canvasRenderer.SetMaterial(material, 0);
 			canvasRenderer.SetTexture(mainTexture);
 		}
 		protected virtual void UpdateGeometry()
@@ -308,35 +265,8 @@ namespace UnityEngine.UI
 		public Rect GetPixelAdjustedRect() { return rectTransform.rect; }
 		public Vector2 PixelAdjustPoint(Vector2 point) { return point; }
 
-		/// <summary>Whether the point passes the raycast filters (CanvasGroups, Image alpha tests) of this
-		/// object and its parents, up to a canvas that overrides sorting.</summary>
-		public virtual bool Raycast(Vector2 sp, Camera eventCamera)
-		{
-			if (!isActiveAndEnabled) return false;
-			bool ignoreGroups = false;
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				bool stop = false;
-				foreach (Component c in t.GetComponents<Component>())
-				{
-					Canvas cv = c as Canvas;
-					if (cv != null && cv.overrideSorting) stop = true;
-					ICanvasRaycastFilter filter = c as ICanvasRaycastFilter;
-					if (filter == null) continue;
-					Behaviour b = c as Behaviour;
-					if (b != null && !b.enabled) continue;
-					CanvasGroup group = c as CanvasGroup;
-					if (group != null)
-					{
-						if (ignoreGroups) continue;
-						if (group.ignoreParentGroups) ignoreGroups = true;
-					}
-					if (!filter.IsRaycastLocationValid(sp, eventCamera)) return false;
-				}
-				if (stop) break;
-			}
-			return true;
-		}
+		/// <summary>Whether the point can hit this graphic (no raycast filters exist here).</summary>
+		public virtual bool Raycast(Vector2 sp, Camera eventCamera) { return isActiveAndEnabled; }
 
 		public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true); }
 		/// <summary>Fades the CanvasRenderer's colour (not this graphic's color) to the target.</summary>
@@ -368,21 +298,12 @@ namespace UnityEngine.UI
 
 	public abstract partial class MaskableGraphic : Graphic
 	{
-		[SerializeField] private bool m_Maskable = true;
-		public bool maskable { get { return m_Maskable; } set { if (m_Maskable == value) return; m_Maskable = value; SetMaterialDirty(); } }
-		public bool isMaskingGraphic { get; set; }
-		public virtual void RecalculateClipping() { }
-		public virtual void RecalculateMasking() { }
 	}
 
 	/// <summary>A graphic that finds the Graphics under a pointer on its canvas.</summary>
 	[RequireComponent(typeof(Canvas))]
 	public partial class GraphicRaycaster : BaseRaycaster
 	{
-		public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
-		public bool ignoreReversedGraphics = true;
-		public BlockingObjects blockingObjects = BlockingObjects.None;
-
 		private Canvas Canvas { get { return GetComponent<Canvas>(); } }
 		public override Camera eventCamera
 		{
@@ -407,14 +328,14 @@ namespace UnityEngine.UI
 			Ray ray = RectTransformUtility.ScreenPointToRay(cam, pos);
 			foreach (Graphic g in c.GetComponentsInChildren<Graphic>())
 			{
-				if (!g.raycastTarget || !g.IsActive() || g.canvas != c || g.canvasRenderer.cull) continue;
+				if (!g.raycastTarget || !g.IsActive() || g.canvas != c) continue;
 				int d = g.depth;
 				if (d < 0) continue;
 				if (!RectTransformUtility.RectangleContainsScreenPoint(g.rectTransform, pos, cam)) continue;
 				if (cam != null && cam.WorldToScreenPoint(g.rectTransform.position).z > cam.farClipPlane) continue;
 				if (!g.Raycast(pos, cam)) continue;
 				Vector3 forward = g.transform.rotation * Vector3.forward;
-				if (ignoreReversedGraphics && Vector3.Dot(ray.direction, forward) <= 0) continue;
+				if (Vector3.Dot(ray.direction, forward) <= 0) continue;
 				float distance = cam == null || c.renderMode == RenderMode.ScreenSpaceOverlay ? 0 : Vector3.Dot(forward, g.transform.position - ray.origin) / Vector3.Dot(forward, ray.direction);
 				if (distance < 0) continue;
 				resultAppendList.Add(new RaycastResult
@@ -422,56 +343,35 @@ namespace UnityEngine.UI
 					gameObject = g.gameObject,
 					module = this,
 					distance = distance,
-					screenPosition = pos,
 					index = resultAppendList.Count,
 					depth = d,
-					sortingLayer = c.sortingLayerID,
 					sortingOrder = c.sortingOrder,
-					worldPosition = ray.GetPoint(distance),
-					worldNormal = -forward,
 				});
 			}
 		}
 	}
 
-	public partial class Image : MaskableGraphic, ILayoutElement, ICanvasRaycastFilter
+	/// <summary>Draws its sprite over the rect, or, when its m_Type is Filled (a prefab's setting, which
+	/// bundle data can give), the part fillAmount covers.</summary>
+	public partial class Image : MaskableGraphic, ILayoutElement
 	{
-		public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
+		public enum Type { Simple = 0, Filled = 3 }
 		public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
-		public enum OriginHorizontal { Left = 0, Right = 1 }
-		public enum OriginVertical { Bottom = 0, Top = 1 }
 
 		[SerializeField] private Sprite m_Sprite;
-		[NonSerialized] private Sprite m_OverrideSprite;
 		[SerializeField] private Type m_Type = Type.Simple;
-		[SerializeField] private bool m_PreserveAspect;
-		[SerializeField] private bool m_FillCenter = true;
 		[SerializeField] private FillMethod m_FillMethod = FillMethod.Radial360;
 		[SerializeField] private float m_FillAmount = 1;
-		[SerializeField] private bool m_FillClockwise = true;
 		[SerializeField] private int m_FillOrigin;
-		[SerializeField] private bool m_UseSpriteMesh;
-		private float m_AlphaHitTestMinimumThreshold;
 
 		public Sprite sprite { get { return m_Sprite; } set { if (m_Sprite == value) return; m_Sprite = value; SetAllDirty(); } }
-		public Sprite overrideSprite { get { return activeSprite; } set { if (m_OverrideSprite == value) return; m_OverrideSprite = value; SetAllDirty(); } }
-		private Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
-		public Type type { get { return m_Type; } set { if (m_Type == value) return; m_Type = value; SetVerticesDirty(); } }
-		public bool preserveAspect { get { return m_PreserveAspect; } set { if (m_PreserveAspect == value) return; m_PreserveAspect = value; SetVerticesDirty(); } }
-		public bool fillCenter { get { return m_FillCenter; } set { if (m_FillCenter == value) return; m_FillCenter = value; SetVerticesDirty(); } }
-		public FillMethod fillMethod { get { return m_FillMethod; } set { if (m_FillMethod == value) return; m_FillMethod = value; SetVerticesDirty(); m_FillOrigin = 0; } }
 		/// <summary>Clamped to 0..1.</summary>
 		public float fillAmount { get { return m_FillAmount; } set { float v = Mathf.Clamp01(value); if (m_FillAmount == v) return; m_FillAmount = v; SetVerticesDirty(); } }
-		public bool fillClockwise { get { return m_FillClockwise; } set { if (m_FillClockwise == value) return; m_FillClockwise = value; SetVerticesDirty(); } }
-		public int fillOrigin { get { return m_FillOrigin; } set { if (m_FillOrigin == value) return; m_FillOrigin = value; SetVerticesDirty(); } }
-		public bool useSpriteMesh { get { return m_UseSpriteMesh; } set { m_UseSpriteMesh = value; SetVerticesDirty(); } }
-		public float alphaHitTestMinimumThreshold { get { return m_AlphaHitTestMinimumThreshold; } set { m_AlphaHitTestMinimumThreshold = value; } }
-		public bool hasBorder { get { Sprite s = activeSprite; return s != null && (s.border.x != 0 || s.border.y != 0 || s.border.z != 0 || s.border.w != 0); } }
 		public float pixelsPerUnit
 		{
 			get
 			{
-				float spritePpu = activeSprite != null ? activeSprite.pixelsPerUnit : 100;
+				float spritePpu = m_Sprite != null ? m_Sprite.pixelsPerUnit : 100;
 				Canvas c = canvas;
 				float reference = c != null ? c.referencePixelsPerUnit : 100;
 				return spritePpu / reference;
@@ -481,7 +381,7 @@ namespace UnityEngine.UI
 		{
 			get
 			{
-				if (activeSprite != null) return activeSprite.texture;
+				if (m_Sprite != null) return m_Sprite.texture;
 				if (m_Material != null && m_Material.mainTexture != null) return m_Material.mainTexture;
 				return s_WhiteTexture;
 			}
@@ -490,98 +390,28 @@ namespace UnityEngine.UI
 		/// <summary>Sizes the rect to the sprite's pixel size.</summary>
 		public override void SetNativeSize()
 		{
-			if (activeSprite == null) return;
-			float w = activeSprite.rect.width / pixelsPerUnit, h = activeSprite.rect.height / pixelsPerUnit;
+			if (m_Sprite == null) return;
+			float w = m_Sprite.rect.width / pixelsPerUnit, h = m_Sprite.rect.height / pixelsPerUnit;
 			rectTransform.anchorMax = rectTransform.anchorMin;
 			rectTransform.sizeDelta = new Vector2(w, h);
 			SetAllDirty();
 		}
 
-		public virtual void CalculateLayoutInputHorizontal() { }
-		public virtual void CalculateLayoutInputVertical() { }
 		public virtual float minWidth { get { return 0; } }
-		public virtual float preferredWidth
-		{
-			get
-			{
-				if (activeSprite == null) return 0;
-				if (m_Type == Type.Sliced || m_Type == Type.Tiled) return Sprites.DataUtility.GetMinSize(activeSprite).x / pixelsPerUnit;
-				return activeSprite.rect.width / pixelsPerUnit;
-			}
-		}
-		public virtual float flexibleWidth { get { return -1; } }
+		public virtual float preferredWidth { get { return m_Sprite == null ? 0 : m_Sprite.rect.width / pixelsPerUnit; } }
 		public virtual float minHeight { get { return 0; } }
-		public virtual float preferredHeight
-		{
-			get
-			{
-				if (activeSprite == null) return 0;
-				if (m_Type == Type.Sliced || m_Type == Type.Tiled) return Sprites.DataUtility.GetMinSize(activeSprite).y / pixelsPerUnit;
-				return activeSprite.rect.height / pixelsPerUnit;
-			}
-		}
-		public virtual float flexibleHeight { get { return -1; } }
+		public virtual float preferredHeight { get { return m_Sprite == null ? 0 : m_Sprite.rect.height / pixelsPerUnit; } }
 		public virtual int layoutPriority { get { return 0; } }
-
-		/// <summary>With a threshold above 0, a point hits only where the sprite's alpha reaches it.</summary>
-		public virtual bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
-		{
-			if (m_AlphaHitTestMinimumThreshold <= 0) return true;
-			if (m_AlphaHitTestMinimumThreshold > 1) return false;
-			Sprite s = activeSprite;
-			if (s == null) return true;
-			Vector2 local;
-			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(rectTransform, screenPoint, eventCamera, out local)) return false;
-			Rect r = GetPixelAdjustedRect();
-			float nx = (local.x - r.x) / r.width, ny = (local.y - r.y) / r.height;
-			Rect tr = s.textureRect;
-			float u = (tr.x + tr.width * nx) / s.texture.width, v = (tr.y + tr.height * ny) / s.texture.height;
-			return s.texture.GetPixelBilinear(u, v).a >= m_AlphaHitTestMinimumThreshold;
-		}
 
 		protected override void OnPopulateMesh(VertexHelper vh)
 		{
-			Sprite s = activeSprite;
+			Sprite s = m_Sprite;
 			if (s == null) { base.OnPopulateMesh(vh); return; }
 			vh.Clear();
 			Vector4 uv = Sprites.DataUtility.GetOuterUV(s);
-			Rect r = DrawingRect(m_Type == Type.Simple && m_PreserveAspect);
-			switch (m_Type)
-			{
-				case Type.Sliced:
-				case Type.Tiled:
-					if (hasBorder) { AddSliced(vh, r, s); break; }
-					AddQuad(vh, r, uv);
-					break;
-				case Type.Filled:
-					AddFilled(vh, r, uv);
-					break;
-				default:
-					AddQuad(vh, r, uv);
-					break;
-			}
-		}
-
-		private Rect DrawingRect(bool keepAspect)
-		{
 			Rect r = GetPixelAdjustedRect();
-			Sprite s = activeSprite;
-			if (!keepAspect || s == null || s.rect.width <= 0 || s.rect.height <= 0 || r.height == 0) return r;
-			float spriteRatio = s.rect.width / s.rect.height, rectRatio = r.width / r.height;
-			Vector2 pivot = rectTransform.pivot;
-			if (spriteRatio > rectRatio)
-			{
-				float old = r.height;
-				r.height = r.width / spriteRatio;
-				r.y += (old - r.height) * pivot.y;
-			}
-			else
-			{
-				float old = r.width;
-				r.width = r.height * spriteRatio;
-				r.x += (old - r.width) * pivot.x;
-			}
-			return r;
+			if (m_Type == Type.Filled) AddFilled(vh, r, uv);
+			else AddQuad(vh, r, uv);
 		}
 
 		private void AddQuad(VertexHelper vh, Rect r, Vector4 uv)
@@ -594,24 +424,6 @@ namespace UnityEngine.UI
 			vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(uv.z, uv.y));
 			vh.AddTriangle(start, start + 1, start + 2);
 			vh.AddTriangle(start + 2, start + 3, start);
-		}
-
-		/// <summary>Nine quads: the border keeps its pixel size, the middle stretches (skipped without fillCenter).</summary>
-		private void AddSliced(VertexHelper vh, Rect r, Sprite s)
-		{
-			Vector4 outer = Sprites.DataUtility.GetOuterUV(s), inner = Sprites.DataUtility.GetInnerUV(s);
-			Vector4 b = s.border;
-			float ppu = pixelsPerUnit;
-			float[] xs = { r.xMin, r.xMin + b.x / ppu, r.xMax - b.z / ppu, r.xMax };
-			float[] ys = { r.yMin, r.yMin + b.y / ppu, r.yMax - b.w / ppu, r.yMax };
-			float[] us = { outer.x, inner.x, inner.z, outer.z };
-			float[] vs = { outer.y, inner.y, inner.w, outer.w };
-			for (int x = 0; x < 3; x++)
-				for (int y = 0; y < 3; y++)
-				{
-					if (!m_FillCenter && x == 1 && y == 1) continue;
-					AddQuad(vh, new Rect(xs[x], ys[y], xs[x + 1] - xs[x], ys[y + 1] - ys[y]), new Vector4(us[x], vs[y], us[x + 1], vs[y + 1]));
-				}
 		}
 
 		/// <summary>Horizontal and vertical fills cut the quad at fillAmount from the origin side; the
@@ -689,7 +501,6 @@ namespace UnityEngine.UI
 		[SerializeField] private int m_FontSize = 14;
 		[SerializeField] private FontStyle m_FontStyle = FontStyle.Normal;
 		[SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
-		[SerializeField] private bool m_AlignByGeometry;
 		[SerializeField] private bool m_RichText = true;
 		[SerializeField] private HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
 		[SerializeField] private VerticalWrapMode m_VerticalOverflow = VerticalWrapMode.Truncate;
@@ -716,22 +527,12 @@ namespace UnityEngine.UI
 				{
 					m_Text = value;
 					SetVerticesDirty();
-					SetLayoutDirty();
 				}
 			}
 		}
 		public Font font { get { return m_Font; } set { if (m_Font == value) return; m_Font = value; SetAllDirty(); } }
-		public int fontSize { get { return m_FontSize; } set { if (m_FontSize == value) return; m_FontSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public FontStyle fontStyle { get { return m_FontStyle; } set { if (m_FontStyle == value) return; m_FontStyle = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public TextAnchor alignment { get { return m_Alignment; } set { if (m_Alignment == value) return; m_Alignment = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public bool alignByGeometry { get { return m_AlignByGeometry; } set { if (m_AlignByGeometry == value) return; m_AlignByGeometry = value; SetVerticesDirty(); } }
-		public bool supportRichText { get { return m_RichText; } set { if (m_RichText == value) return; m_RichText = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { if (m_HorizontalOverflow == value) return; m_HorizontalOverflow = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { if (m_VerticalOverflow == value) return; m_VerticalOverflow = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public float lineSpacing { get { return m_LineSpacing; } set { if (m_LineSpacing == value) return; m_LineSpacing = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public bool resizeTextForBestFit { get { return m_BestFit; } set { if (m_BestFit == value) return; m_BestFit = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public int resizeTextMinSize { get { return m_MinSize; } set { if (m_MinSize == value) return; m_MinSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
-		public int resizeTextMaxSize { get { return m_MaxSize; } set { if (m_MaxSize == value) return; m_MaxSize = value; SetVerticesDirty(); SetLayoutDirty(); } }
+		public int fontSize { get { return m_FontSize; } set { if (m_FontSize == value) return; m_FontSize = value; SetVerticesDirty(); } }
+		public bool supportRichText { get { return m_RichText; } set { if (m_RichText == value) return; m_RichText = value; SetVerticesDirty(); } }
 
 		public TextGenerator cachedTextGenerator { get { return m_TextCache ?? (m_TextCache = new TextGenerator()); } }
 		public TextGenerator cachedTextGeneratorForLayout { get { return m_TextCacheForLayout ?? (m_TextCacheForLayout = new TextGenerator()); } }
@@ -768,7 +569,6 @@ namespace UnityEngine.UI
 				s.resizeTextMaxSize = m_MaxSize;
 			}
 			s.textAnchor = m_Alignment;
-			s.alignByGeometry = m_AlignByGeometry;
 			s.scaleFactor = pixelsPerUnit;
 			s.color = color;
 			s.font = m_Font;
@@ -777,7 +577,6 @@ namespace UnityEngine.UI
 			s.lineSpacing = m_LineSpacing;
 			s.fontStyle = m_FontStyle;
 			s.resizeTextForBestFit = m_BestFit;
-			s.updateBounds = false;
 			s.horizontalOverflow = m_HorizontalOverflow;
 			s.verticalOverflow = m_VerticalOverflow;
 			return s;
@@ -808,22 +607,18 @@ namespace UnityEngine.UI
 			m_DisableFontTextureRebuiltCallback = false;
 		}
 
-		public virtual void CalculateLayoutInputHorizontal() { }
-		public virtual void CalculateLayoutInputVertical() { }
 		public virtual float minWidth { get { return 0; } }
 		/// <summary>The width of the longest line, unwrapped.</summary>
 		public virtual float preferredWidth
 		{
 			get { return cachedTextGeneratorForLayout.GetPreferredWidth(m_Text, GetGenerationSettings(Vector2.zero)) / pixelsPerUnit; }
 		}
-		public virtual float flexibleWidth { get { return -1; } }
 		public virtual float minHeight { get { return 0; } }
 		/// <summary>The height of the text wrapped at the rect's width.</summary>
 		public virtual float preferredHeight
 		{
 			get { return cachedTextGeneratorForLayout.GetPreferredHeight(m_Text, GetGenerationSettings(new Vector2(GetPixelAdjustedRect().size.x, 0))) / pixelsPerUnit; }
 		}
-		public virtual float flexibleHeight { get { return -1; } }
 		public virtual int layoutPriority { get { return 0; } }
 	}
 }

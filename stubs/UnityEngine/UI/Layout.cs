@@ -1,5 +1,5 @@
 // Stand-in for Unity's UI layout (UnityEngine.UI): the layout interfaces, LayoutUtility (a rect's
-// min/preferred/flexible size from its ILayoutElement components), LayoutRebuilder, LayoutGroup and
+// preferred size from its ILayoutElement components), LayoutRebuilder, LayoutGroup and
 // GridLayoutGroup. Every enabled layout group lays its children out in each rebuild pass (parents
 // first), and ForceRebuildLayoutImmediate does it at once for one subtree.
 using System;
@@ -10,43 +10,25 @@ namespace UnityEngine.UI
 {
 	public interface ILayoutElement
 	{
-		void CalculateLayoutInputHorizontal();
-		void CalculateLayoutInputVertical();
 		float minWidth { get; }
 		float preferredWidth { get; }
-		float flexibleWidth { get; }
 		float minHeight { get; }
 		float preferredHeight { get; }
-		float flexibleHeight { get; }
 		int layoutPriority { get; }
 	}
 	public interface ILayoutController { void SetLayoutHorizontal(); void SetLayoutVertical(); }
 	public interface ILayoutGroup : ILayoutController { }
-	public interface ILayoutSelfController : ILayoutController { }
-	public interface ILayoutIgnorer { bool ignoreLayout { get; } }
 
 	public static class LayoutUtility
 	{
-		public static float GetMinSize(RectTransform rect, int axis) { return axis == 0 ? GetMinWidth(rect) : GetMinHeight(rect); }
 		public static float GetPreferredSize(RectTransform rect, int axis) { return axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect); }
-		public static float GetFlexibleSize(RectTransform rect, int axis) { return axis == 0 ? GetFlexibleWidth(rect) : GetFlexibleHeight(rect); }
-		public static float GetMinWidth(RectTransform rect) { return GetLayoutProperty(rect, e => e.minWidth, 0); }
 		public static float GetPreferredWidth(RectTransform rect) { return Mathf.Max(GetLayoutProperty(rect, e => e.minWidth, 0), GetLayoutProperty(rect, e => e.preferredWidth, 0)); }
-		public static float GetFlexibleWidth(RectTransform rect) { return GetLayoutProperty(rect, e => e.flexibleWidth, 0); }
-		public static float GetMinHeight(RectTransform rect) { return GetLayoutProperty(rect, e => e.minHeight, 0); }
 		public static float GetPreferredHeight(RectTransform rect) { return Mathf.Max(GetLayoutProperty(rect, e => e.minHeight, 0), GetLayoutProperty(rect, e => e.preferredHeight, 0)); }
-		public static float GetFlexibleHeight(RectTransform rect) { return GetLayoutProperty(rect, e => e.flexibleHeight, 0); }
 
-		public static float GetLayoutProperty(RectTransform rect, Func<ILayoutElement, float> property, float defaultValue)
-		{
-			ILayoutElement source;
-			return GetLayoutProperty(rect, property, defaultValue, out source);
-		}
 		/// <summary>Among the enabled layout elements on the rect, the highest priority wins, and among
 		/// equal priorities the largest value; negative values count as unset.</summary>
-		public static float GetLayoutProperty(RectTransform rect, Func<ILayoutElement, float> property, float defaultValue, out ILayoutElement source)
+		public static float GetLayoutProperty(RectTransform rect, Func<ILayoutElement, float> property, float defaultValue)
 		{
-			source = null;
 			if (rect == null) return 0;
 			float value = defaultValue;
 			int best = int.MinValue;
@@ -58,8 +40,8 @@ namespace UnityEngine.UI
 				if (priority < best) continue;
 				float v = property(e);
 				if (v < 0) continue;
-				if (priority > best) { value = v; best = priority; source = e; }
-				else if (v > value) { value = v; source = e; }
+				if (priority > best) { value = v; best = priority; }
+				else if (v > value) value = v;
 			}
 			return value;
 		}
@@ -67,18 +49,14 @@ namespace UnityEngine.UI
 
 	public class LayoutRebuilder
 	{
-		/// <summary>Marks the rect for the next rebuild pass (which lays out every enabled group anyway).</summary>
-		public static void MarkLayoutForRebuild(RectTransform rect) { }
-
-		/// <summary>Lays out the layout controllers in the subtree now: inputs from the leaves up, then
-		/// the horizontal and vertical layout from the root down.</summary>
+		/// <summary>Lays out the layout controllers in the subtree now: the horizontal and vertical layout
+		/// from the root down.</summary>
 		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
 		{
 			if (layoutRoot == null) return;
 			List<Component> controllers = new List<Component>();
-			List<Component> elements = new List<Component>();
-			Collect(layoutRoot, controllers, elements);
-			Run(controllers, elements);
+			Collect(layoutRoot, controllers);
+			Run(controllers);
 		}
 
 		internal static void RebuildAll()
@@ -86,12 +64,12 @@ namespace UnityEngine.UI
 			List<Component> groups = new List<Component>();
 			foreach (LayoutGroup g in LayoutGroup.enabledGroups.ToArray()) if (g != null && g.IsActive()) groups.Add(g);
 			groups.Sort((a, b) => Depth(a.transform).CompareTo(Depth(b.transform)));
-			Run(groups, new List<Component>());
+			Run(groups);
 		}
 
 		private static int Depth(Transform t) { int d = 0; for (; t != null; t = t.parent) d++; return d; }
 
-		private static void Collect(Transform t, List<Component> controllers, List<Component> elements)
+		private static void Collect(Transform t, List<Component> controllers)
 		{
 			if (!t.gameObject.activeInHierarchy) return;
 			foreach (Component c in t.GetComponents<Component>())
@@ -99,16 +77,13 @@ namespace UnityEngine.UI
 				Behaviour b = c as Behaviour;
 				if (b != null && !b.isActiveAndEnabled) continue;
 				if (c is ILayoutController) controllers.Add(c);
-				if (c is ILayoutElement) elements.Add(c);
 			}
-			for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), controllers, elements);
+			for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), controllers);
 		}
 
-		private static void Run(List<Component> controllers, List<Component> elements)
+		private static void Run(List<Component> controllers)
 		{
-			for (int i = elements.Count - 1; i >= 0; i--) ((ILayoutElement)elements[i]).CalculateLayoutInputHorizontal();
 			foreach (Component c in controllers) ((ILayoutController)c).SetLayoutHorizontal();
-			for (int i = elements.Count - 1; i >= 0; i--) ((ILayoutElement)elements[i]).CalculateLayoutInputVertical();
 			foreach (Component c in controllers) ((ILayoutController)c).SetLayoutVertical();
 		}
 	}
@@ -120,10 +95,10 @@ namespace UnityEngine.UI
 		[SerializeField] protected RectOffset m_Padding = new RectOffset();
 		[SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
 
-		public RectOffset padding { get { return m_Padding; } set { m_Padding = value; SetDirty(); } }
-		public TextAnchor childAlignment { get { return m_ChildAlignment; } set { m_ChildAlignment = value; SetDirty(); } }
+		public RectOffset padding { get { return m_Padding; } set { m_Padding = value; } }
+		public TextAnchor childAlignment { get { return m_ChildAlignment; } set { m_ChildAlignment = value; } }
 		protected RectTransform rectTransform { get { return transform as RectTransform; } }
-		/// <summary>The active child rects that do not ignore layout, in sibling order.</summary>
+		/// <summary>The active child rects, in sibling order.</summary>
 		protected List<RectTransform> rectChildren
 		{
 			get
@@ -132,30 +107,22 @@ namespace UnityEngine.UI
 				for (int i = 0; i < transform.childCount; i++)
 				{
 					RectTransform rt = transform.GetChild(i) as RectTransform;
-					if (rt == null || !rt.gameObject.activeInHierarchy) continue;
-					bool ignore = false;
-					foreach (ILayoutIgnorer ig in rt.GetComponents<ILayoutIgnorer>()) if (ig.ignoreLayout) ignore = true;
-					if (!ignore) l.Add(rt);
+					if (rt != null && rt.gameObject.activeInHierarchy) l.Add(rt);
 				}
 				return l;
 			}
 		}
 
-		public virtual void CalculateLayoutInputHorizontal() { }
-		public abstract void CalculateLayoutInputVertical();
 		public abstract void SetLayoutHorizontal();
 		public abstract void SetLayoutVertical();
 		public virtual float minWidth { get { return padding.horizontal; } }
 		public virtual float preferredWidth { get { return padding.horizontal; } }
-		public virtual float flexibleWidth { get { return -1; } }
 		public virtual float minHeight { get { return padding.vertical; } }
 		public virtual float preferredHeight { get { return padding.vertical; } }
-		public virtual float flexibleHeight { get { return -1; } }
 		public virtual int layoutPriority { get { return 0; } }
 
-		protected override void OnEnable() { base.OnEnable(); if (!enabledGroups.Contains(this)) enabledGroups.Add(this); SetDirty(); }
+		protected override void OnEnable() { base.OnEnable(); if (!enabledGroups.Contains(this)) enabledGroups.Add(this); }
 		protected override void OnDisable() { enabledGroups.Remove(this); base.OnDisable(); }
-		protected void SetDirty() { if (IsActive()) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
 
 		/// <summary>Where the block of children starts on the axis, after padding, for the alignment.</summary>
 		protected float GetStartOffset(int axis, float requiredSpaceWithoutPadding)
@@ -188,12 +155,12 @@ namespace UnityEngine.UI
 		[SerializeField] protected Constraint m_Constraint = Constraint.Flexible;
 		[SerializeField] protected int m_ConstraintCount = 2;
 
-		public Corner startCorner { get { return m_StartCorner; } set { m_StartCorner = value; SetDirty(); } }
-		public Axis startAxis { get { return m_StartAxis; } set { m_StartAxis = value; SetDirty(); } }
-		public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; SetDirty(); } }
-		public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; SetDirty(); } }
-		public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; SetDirty(); } }
-		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Mathf.Max(1, value); SetDirty(); } }
+		public Corner startCorner { get { return m_StartCorner; } set { m_StartCorner = value; } }
+		public Axis startAxis { get { return m_StartAxis; } set { m_StartAxis = value; } }
+		public Vector2 cellSize { get { return m_CellSize; } set { m_CellSize = value; } }
+		public Vector2 spacing { get { return m_Spacing; } set { m_Spacing = value; } }
+		public Constraint constraint { get { return m_Constraint; } set { m_Constraint = value; } }
+		public int constraintCount { get { return m_ConstraintCount; } set { m_ConstraintCount = Mathf.Max(1, value); } }
 
 		private int Columns(int count, bool preferred)
 		{
@@ -215,7 +182,6 @@ namespace UnityEngine.UI
 		public override float minHeight { get { return padding.vertical + (cellSize.y + spacing.y) * Rows() - spacing.y; } }
 		public override float preferredHeight { get { return minHeight; } }
 
-		public override void CalculateLayoutInputVertical() { }
 		public override void SetLayoutHorizontal() { Lay(0); }
 		public override void SetLayoutVertical() { Lay(1); }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's text side: Font, CharacterInfo, TextGenerator and its settings,
-// UIVertex, UICharInfo, UILineInfo and TextMesh. Glyphs are plain boxes: each character is
+// UIVertex and TextMesh. Glyphs are plain boxes: each character is
 // fontSize * 0.5 wide and fontSize high (a <quad> is its width ratio times the size), so sizes,
 // line breaks and vertex counts follow the text. Every character of the string, rich-text tags
 // included, yields four vertices (tags as zero-sized quads), so character n starts at vertex 4n.
@@ -22,40 +22,14 @@ namespace UnityEngine
 		public Vector4 tangent;
 		public Color32 color;
 		public Vector2 uv0;
-		public Vector2 uv1;
-		public Vector2 uv2;
-		public Vector2 uv3;
 		public static UIVertex simpleVert
 		{
 			get { return new UIVertex { normal = Vector3.back, tangent = new Vector4(1, 0, 0, -1), color = new Color32(255, 255, 255, 255) }; }
 		}
 	}
 
-	public struct UICharInfo
-	{
-		/// <summary>Top-left of the character box.</summary>
-		public Vector2 cursorPos;
-		public float charWidth;
-	}
-
-	public struct UILineInfo
-	{
-		public int startCharIdx;
-		public int height;
-		public float topY;
-		public float leading;
-	}
-
 	public struct CharacterInfo
 	{
-		public int index;
-		public int size;
-		public FontStyle style;
-		public int advance;
-		public int glyphWidth;
-		public int glyphHeight;
-		public int bearing;
-		public int minX, maxX, minY, maxY;
 		public Vector2 uvBottomLeft, uvBottomRight, uvTopRight, uvTopLeft;
 	}
 
@@ -69,16 +43,13 @@ namespace UnityEngine
 		private int size = 16;
 		private bool isDynamic = true;
 
-		public Font() { }
 		public Font(string name) { this.name = name; }
 
 		/// <summary>The engine's built-in Arial, the font a Text gets when none is set.</summary>
 		internal static Font Builtin { get { return builtin ?? (builtin = new Font("Arial")); } }
-		public static Font CreateDynamicFontFromOSFont(string fontname, int size) { return new Font(fontname) { size = size }; }
 
 		public int fontSize { get { return size; } }
 		public bool dynamic { get { return isDynamic; } set { isDynamic = value; } }
-		public int lineHeight { get { return size; } }
 		public Material material
 		{
 			get
@@ -93,31 +64,23 @@ namespace UnityEngine
 			set { fontMaterial = value; }
 		}
 
-		public bool HasCharacter(char c) { return true; }
-		public void RequestCharactersInTexture(string characters) { RequestCharactersInTexture(characters, 0, FontStyle.Normal); }
-		public void RequestCharactersInTexture(string characters, int size) { RequestCharactersInTexture(characters, size, FontStyle.Normal); }
-		public void RequestCharactersInTexture(string characters, int size, FontStyle style)
+		public void RequestCharactersInTexture(string characters)
 		{
 			if (characters != null) foreach (char c in characters) inTexture.Add(c);
 		}
-		public bool GetCharacterInfo(char ch, out CharacterInfo info) { return GetCharacterInfo(ch, out info, 0, FontStyle.Normal); }
-		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size) { return GetCharacterInfo(ch, out info, size, FontStyle.Normal); }
-		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
+		public bool GetCharacterInfo(char ch, out CharacterInfo info)
 		{
-			info = Glyph(ch, size <= 0 ? this.size : size, style);
+			info = Glyph(ch);
 			return !isDynamic || inTexture.Contains(ch);
 		}
 
-		/// <summary>The box of a character: half the size wide, the size high, its UVs a cell of a 16x16 grid.</summary>
-		internal static CharacterInfo Glyph(char ch, int size, FontStyle style)
+		/// <summary>The UVs of a character's box: a cell of a 16x16 grid.</summary>
+		internal static CharacterInfo Glyph(char ch)
 		{
-			int w = Mathf.RoundToInt(size * 0.5f);
 			int cell = ch % 256;
 			float u = (cell % 16) / 16f, v = (cell / 16) / 16f, d = 1 / 16f;
 			return new CharacterInfo
 			{
-				index = ch, size = size, style = style, advance = w, glyphWidth = w, glyphHeight = size,
-				minX = 0, maxX = w, minY = 0, maxY = size,
 				uvBottomLeft = new Vector2(u, v), uvBottomRight = new Vector2(u + d, v),
 				uvTopRight = new Vector2(u + d, v + d), uvTopLeft = new Vector2(u, v + d),
 			};
@@ -134,16 +97,13 @@ namespace UnityEngine
 		public float scaleFactor;
 		public FontStyle fontStyle;
 		public TextAnchor textAnchor;
-		public bool alignByGeometry;
 		public bool resizeTextForBestFit;
 		public int resizeTextMinSize;
 		public int resizeTextMaxSize;
-		public bool updateBounds;
 		public VerticalWrapMode verticalOverflow;
 		public HorizontalWrapMode horizontalOverflow;
 		public Vector2 generationExtents;
 		public Vector2 pivot;
-		public bool generateOutOfBounds;
 
 		internal bool Same(TextGenerationSettings o)
 		{
@@ -159,48 +119,25 @@ namespace UnityEngine
 	public sealed class TextGenerator
 	{
 		private readonly List<UIVertex> vertList = new List<UIVertex>();
-		private readonly List<UICharInfo> charList = new List<UICharInfo>();
-		private readonly List<UILineInfo> lineList = new List<UILineInfo>();
 		private Rect extents;
-		private int visible;
-		private int bestFitSize;
 		private string lastText;
 		private TextGenerationSettings lastSettings;
 		private bool valid;
 
-		public TextGenerator() { }
-		public TextGenerator(int initialCapacity) { }
-
 		public IList<UIVertex> verts { get { return vertList; } }
-		public IList<UICharInfo> characters { get { return charList; } }
-		public IList<UILineInfo> lines { get { return lineList; } }
-		public int vertexCount { get { return vertList.Count; } }
-		public int characterCount { get { return charList.Count; } }
-		public int characterCountVisible { get { return visible; } }
-		public int lineCount { get { return lineList.Count; } }
-		public Rect rectExtents { get { return extents; } }
-		public int fontSizeUsedForBestFit { get { return bestFitSize; } }
 
 		public void Invalidate() { valid = false; }
-		public void GetVertices(List<UIVertex> list) { list.Clear(); list.AddRange(vertList); }
-		public void GetCharacters(List<UICharInfo> list) { list.Clear(); list.AddRange(charList); }
-		public void GetLines(List<UILineInfo> list) { list.Clear(); list.AddRange(lineList); }
-		public UIVertex[] GetVerticesArray() { return vertList.ToArray(); }
-		public UICharInfo[] GetCharactersArray() { return charList.ToArray(); }
-		public UILineInfo[] GetLinesArray() { return lineList.ToArray(); }
 
 		public float GetPreferredWidth(string str, TextGenerationSettings settings)
 		{
 			settings.horizontalOverflow = HorizontalWrapMode.Overflow;
 			settings.verticalOverflow = VerticalWrapMode.Overflow;
-			settings.updateBounds = true;
 			Populate(str, settings);
 			return extents.width;
 		}
 		public float GetPreferredHeight(string str, TextGenerationSettings settings)
 		{
 			settings.verticalOverflow = VerticalWrapMode.Overflow;
-			settings.updateBounds = true;
 			Populate(str, settings);
 			return extents.height;
 		}
@@ -235,9 +172,6 @@ namespace UnityEngine
 		private void Generate(string text, TextGenerationSettings s)
 		{
 			vertList.Clear();
-			charList.Clear();
-			lineList.Clear();
-			visible = 0;
 			float scale = s.scaleFactor > 0 ? s.scaleFactor : 1;
 			int baseSize = s.fontSize > 0 ? s.fontSize : s.font != null ? s.font.fontSize : 14;
 			Vector2 ext = s.generationExtents * scale;
@@ -256,7 +190,6 @@ namespace UnityEngine
 				if (BlockHeight(lines, s.lineSpacing) <= ext.y + 0.001f && (wrap || MaxWidth(lines) <= ext.x + 0.001f)) break;
 				size--;
 			}
-			bestFitSize = size;
 
 			int kept = lines.Count;
 			if (s.verticalOverflow == VerticalWrapMode.Truncate)
@@ -276,6 +209,7 @@ namespace UnityEngine
 			float left = -s.pivot.x * ext.x, top = (1 - s.pivot.y) * ext.y;
 			float y = top - (ext.y - blockHeight) * vAlign;
 			float minX = float.MaxValue, maxX = float.MinValue, maxY = y, minY = y;
+			int shownLines = 0;
 			for (int li = 0; li < lines.Count; li++)
 			{
 				Line line = lines[li];
@@ -283,7 +217,7 @@ namespace UnityEngine
 				float x = left + (ext.x - line.width) * hAlign;
 				if (shown)
 				{
-					lineList.Add(new UILineInfo { startCharIdx = line.start, height = Mathf.RoundToInt(line.height), topY = y, leading = line.height * (s.lineSpacing - 1) });
+					shownLines++;
 					minX = Math.Min(minX, x);
 					maxX = Math.Max(maxX, x + line.width);
 					minY = y - line.height;
@@ -291,10 +225,8 @@ namespace UnityEngine
 				for (int i = line.start; i < line.end; i++)
 				{
 					Glyph g = glyphs[i];
-					charList.Add(new UICharInfo { cursorPos = new Vector2(x, y), charWidth = g.width });
 					if (shown)
 					{
-						visible++;
 						float bottom = y - line.height;
 						float h = g.tag || g.newline ? 0 : g.size;
 						AddQuad(x, bottom + h, x + g.width, bottom, g, s);
@@ -303,13 +235,13 @@ namespace UnityEngine
 				}
 				y -= line.height * s.lineSpacing;
 			}
-			if (lineList.Count == 0) extents = new Rect(0, 0, 0, 0);
+			if (shownLines == 0) extents = new Rect(0, 0, 0, 0);
 			else extents = new Rect(minX, minY, maxX - minX, maxY - minY);
 		}
 
 		private void AddQuad(float x0, float y0, float x1, float y1, Glyph g, TextGenerationSettings s)
 		{
-			CharacterInfo ci = Font.Glyph(g.ch, Mathf.RoundToInt(g.size), s.fontStyle);
+			CharacterInfo ci = Font.Glyph(g.ch);
 			UIVertex v = UIVertex.simpleVert;
 			v.color = g.color;
 			v.position = new Vector3(x0, y0); v.uv0 = ci.uvTopLeft; vertList.Add(v);
@@ -473,21 +405,9 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A 3D text: keeps its values.</summary>
+	/// <summary>A 3D text: keeps its text.</summary>
 	public partial class TextMesh : Component
 	{
 		public string text = "";
-		public Font font;
-		public int fontSize;
-		public FontStyle fontStyle;
-		public float characterSize = 1;
-		public float lineSpacing = 1;
-		public TextAnchor anchor;
-		public TextAlignment alignment;
-		public float offsetZ;
-		public float tabSize = 4;
-		public bool richText = true;
-		public Color color = Color.white;
 	}
-	public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
 }
