@@ -20,8 +20,6 @@ namespace UnityEngine
 		private static readonly Stopwatch clock = Stopwatch.StartNew();
 		private static double lastFrame;
 
-		internal static float RealTime { get { return (float)clock.Elapsed.TotalSeconds; } }
-
 		/// <summary>Runs frames at about the given rate until Application.Quit is called or maxFrames have run
 		/// (0: no limit). Returns the number of frames run.</summary>
 		public static int Run(int maxFrames, int framesPerSecond = 60)
@@ -216,7 +214,6 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get { return EngineLoop.RealTime; } }
 		public static float timeScale { get { return scale; } set { scale = Math.Max(0, value); } }
 		internal static void Advance(float unscaled)
 		{
@@ -250,7 +247,6 @@ namespace UnityEngine
 	{
 		public virtual bool isDone { get; internal set; }
 		public virtual float progress { get; internal set; }
-		public bool allowSceneActivation = true;
 	}
 
 	/// <summary>A running coroutine: a stack of nested IEnumerators and what the top one waits for.</summary>

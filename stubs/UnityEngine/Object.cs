@@ -8,7 +8,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public partial class Object
@@ -17,10 +16,8 @@ namespace UnityEngine
 		[NonSerialized] private int instanceId = System.Threading.Interlocked.Increment(ref lastId);
 		[NonSerialized] internal bool destroyed;
 		private string objectName = "";
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value ?? ""; } }
-		public int GetInstanceID() { return instanceId; }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t) { if ((object)obj != null) EngineLoop.ScheduleDestroy(obj, t); }
@@ -56,17 +53,6 @@ namespace UnityEngine
 			copy.instanceId = System.Threading.Interlocked.Increment(ref lastId);
 			copy.name = original.name + "(Clone)";
 			return copy;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (GameObject go in GameObject.sceneObjects.ToArray())
-			{
-				if (!go.activeInHierarchy) continue;
-				if (go is T) return go as T;
-				foreach (Component c in go.components) if (c is T) return c as T;
-			}
-			return null;
 		}
 
 		public static bool operator ==(Object a, Object b)
@@ -113,7 +99,6 @@ namespace UnityEngine
 		public Transform transform { get { return trans; } }
 		public bool activeSelf { get { return selfActive; } }
 		public bool activeInHierarchy { get { return inScene && !destroyed && selfActive && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); } }
-		public bool CompareTag(string t) { return tag == t; }
 		internal void SetActiveSilently(bool value) { selfActive = value; }
 
 		public void SetActive(bool value)
@@ -135,11 +120,6 @@ namespace UnityEngine
 				Transform t = go.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
-			return null;
-		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in sceneObjects.ToArray()) if (go.activeInHierarchy && go.tag == tag) return go;
 			return null;
 		}
 
@@ -192,15 +172,6 @@ namespace UnityEngine
 			l.AddRange(go.GetComponents<T>());
 			for (int i = 0; i < go.trans.childCount; i++) CollectInChildren(go.trans.GetChild(i).gameObject, includeInactive, l);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = trans; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 
 		/// <summary>Calls the named method on every component of this object that has it.</summary>
 		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) { SendMessage(methodName, null, options); }
@@ -240,7 +211,6 @@ namespace UnityEngine
 		public Transform transform { get { return owner == null ? null : owner.transform; } }
 		public override string name { get { return owner == null ? base.name : owner.name; } set { if (owner != null) owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-		public bool CompareTag(string t) { return owner.tag == t; }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public Component GetComponent(string type) { return owner.GetComponent(type); }
@@ -248,7 +218,6 @@ namespace UnityEngine
 		public void GetComponents<T>(List<T> results) { owner.GetComponents(results); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 		public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
 

@@ -8,7 +8,6 @@ using System.IO;
 namespace UnityEngine
 {
 	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
-	public enum RuntimePlatform { LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
 
 	public static class Application
 	{
@@ -21,7 +20,6 @@ namespace UnityEngine
 		/// <summary>Desktop by default; a run sets it to take the phone branches.</summary>
 		public static bool isMobilePlatform;
 		public static bool isPlaying = true;
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		/// <summary>The last address OpenURL was asked to show.</summary>
 		public static string lastOpenedUrl;
 		internal static bool quitRequested;
@@ -79,7 +77,7 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "") { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; Save(); }
 		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void Save()
+		private static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
 			List<string> lines = new List<string>();
@@ -118,8 +116,6 @@ namespace UnityEngine
 	{
 		public bool enabled;
 		public Quaternion attitude = Quaternion.identity;
-		public Vector3 gravity = new Vector3(0, -1, 0);
-		public Vector3 rotationRate;
 	}
 
 	/// <summary>Input as the host or a test feeds it: touches, mouse, and keys pressed this frame.</summary>
