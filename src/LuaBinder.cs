@@ -21,6 +21,11 @@ public static class LuaBinder
 		ValsaTor_IManager_ValsaTor_CameraMgrWrap.Register(L);
 		ValsaTor_IManager_ValsaTor_CompressMgrWrap.Register(L);
 		ValsaTor_IManager_ValsaTor_CoroutineMgrWrap.Register(L);
+		ValsaTor_IManager_ValsaTor_HttpManagerWrap.Register(L);
+		ValsaTor_IManager_ValsaTor_InputManagerWrap.Register(L);
+		ValsaTor_IManager_ValsaTor_LogHelperWrap.Register(L);
+		ValsaTor_IManager_ValsaTor_LuaFrameWorkWrap.Register(L);
+		ValsaTor_IManager_ValsaTor_MessageMgrWrap.Register(L);
 		ValsaTor_IManager_ValsaTor_RayCastMgrWrap.Register(L);
 		ValsaTor_IManager_ValsaTor_TimeMgrWrap.Register(L);
 		ValsaTor_IManager_ValsaTor_UIManagerWrap.Register(L);
@@ -37,15 +42,6 @@ public static class LuaBinder
 		ValsaTor_MessageMgrWrap.Register(L);
 		ValsaTor_RayCastMgrWrap.Register(L);
 		ValsaTor_WWWToolsWrap.Register(L);
-
-		// The managers that have no wrap of their own answer under their plain name through the
-		// IManager<T> class (ValsaTor.UIManager.Instance).
-		Alias(L, "IManager_ValsaTor_AppUpgradeMgr", "AppUpgradeMgr");
-		Alias(L, "IManager_ValsaTor_CameraMgr", "CameraMgr");
-		Alias(L, "IManager_ValsaTor_CompressMgr", "CompressMgr");
-		Alias(L, "IManager_ValsaTor_CoroutineMgr", "CoroutineMgr");
-		Alias(L, "IManager_ValsaTor_TimeMgr", "TimeMgr");
-		Alias(L, "IManager_ValsaTor_UIManager", "UIManager");
 
 		// UI: UIUpdateGroup before the classes derived from it.
 		ValsaTor_UIUpdateGroupWrap.Register(L);
@@ -84,12 +80,5 @@ public static class LuaBinder
 
 		// Scripts may hand functions to C# while their modules load, before LuaFrameWork's own call.
 		DelegateFactory.Init();
-	}
-
-	/// <summary>Sets module[alias] = module[name] in the module on top of the stack.</summary>
-	static void Alias(LuaState L, string name, string alias)
-	{
-		L.LuaGetField(-1, name);
-		L.LuaSetField(-2, alias);
 	}
 }

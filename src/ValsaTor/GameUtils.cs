@@ -321,7 +321,7 @@ namespace ValsaTor
         /// <returns></returns>
         public static TimeSpan GetTimeSpan(long unixDate)
         {
-            return new DateTime(unixDate) - DateTime.Now;
+            return TimeMgr.TimestampToDateTime(unixDate) - DateTime.Now;
         }
 
         public static string GetTimeUnixDate(long unixDate)

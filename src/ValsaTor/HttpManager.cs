@@ -146,7 +146,7 @@ namespace ValsaTor
             
             if (data.ContainsKey("register_time") && data["register_time"] != null)
             {
-                GlobalSettings.Instance.Connection.RegisterTime = float.Parse(data["register_time"].ToString());
+                GlobalSettings.Instance.Connection.RegisterTime = double.Parse(data["register_time"].ToString());
             }
             
             if (data.ContainsKey("nickname") && data["nickname"] != null)
@@ -195,7 +195,7 @@ namespace ValsaTor
             }
             if (data.ContainsKey("last_local_time") && data["last_local_time"] != null)
             {
-                GlobalSettings.Instance.Connection.LastPushUserTime = float.Parse(data["last_local_time"].ToString());
+                GlobalSettings.Instance.Connection.LastPushUserTime = double.Parse(data["last_local_time"].ToString());
             }
             if (data.ContainsKey("compose_items") && data["compose_items"] != null)
             {
@@ -283,6 +283,10 @@ namespace ValsaTor
 
         private void UpdateTask(int id, int progress, int status)
         {
+            GlobalSettings.TaskSettings task = GlobalSettings.Instance.Task;
+            GlobalSettings.EventStruct known = task.GetTask(id);
+            task.SetTaskProgress(id, progress, known == null ? 0 : known.Total);
+            task.GetTask(id).Status = status;
         }
 
         private void UpdateWithdraw(int id, int progress, int total)

@@ -61,6 +61,7 @@ namespace ValsaTor
         }
         private void ChangeText(string value)
         {
+            if (!string.IsNullOrEmpty(EventValueChange)) IManager<MessageMgr>.Instance.Send(EventMsgType.LUA, EventValueChange, this);
             //小于0 都OK
             if (maxCharCount <= 0)
             {

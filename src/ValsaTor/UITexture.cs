@@ -187,8 +187,8 @@ namespace ValsaTor
         {
             if (UseUVVelocity)
             {
-                // Scrolls uvRect.x. E.g. UVVelocity.x 0.5 at 60 fps moves x by about 0.0083 per
-                // frame, one full repeat every 2 s.
+                // Scrolls uvRect by UVVelocity per second. E.g. UVVelocity.x 0.5 at 60 fps moves x by
+                // about 0.0083 per frame, one full repeat every 2 s.
                 if (UVVelocity.x != 0|| UVVelocity.y != 0)
                 {
                     float delta = 0f;
@@ -203,7 +203,7 @@ namespace ValsaTor
                     }
 
                     Rect rect = this.uvRect;
-                    rect.x += UVVelocity.x * delta;
+                    rect.position += UVVelocity * delta;
                     this.uvRect = rect;
                 }
             }

@@ -171,6 +171,7 @@ namespace ValsaTor.Tests
             msg.Send(EventMsgType.LUA, 12, 7);
             msg.Send(EventMsgType.LUA, "null", null);
             msg.Send(EventMsgType.LUA, "strings", new[] { "s1", "s2" });
+            Run("ValsaTor.MessageMgr.Instance:SendArgs(1, 'K', 1, 'two')");
             Assert.Equal(new[]
             {
                 "OnHandleEventMsg\tclick\ta\tb",
@@ -179,6 +180,7 @@ namespace ValsaTor.Tests
                 "OnHandleEventMsg\targs\t3\ty",
                 "OnHandleEventMsg\t12\t7",
                 "OnHandleEventMsg\tstrings\tSystem.String[]",
+                "OnHandleEventMsg\tK\t1\ttwo",
             }, TestGame.Logged("OnHandleEventMsg"));
             Assert.Single(TestGame.Logged("Object reference not set"));
             Assert.Equal(top, State.LuaGetTop());
@@ -235,9 +237,9 @@ namespace ValsaTor.Tests
                     game.devType = 2
                     ValsaTor.GlobalSettings.Save()
                     print('after', game.Name, ValsaTor.GlobalSettings.Instance.Game.Diamond, game.devType)
-                    ValsaTor.TimeMgr.Instance:OnUpdate()
+                    ValsaTor.IManager_ValsaTor_TimeMgr.Instance:OnUpdate()
                     ValsaTor.RayCastMgr.Instance.Distance = 12.5
-                    print('managers', tostring(ValsaTor.UIManager.Instance), ValsaTor.RayCastMgr.Instance.Distance)");
+                    print('managers', tostring(ValsaTor.IManager_ValsaTor_UIManager.Instance), ValsaTor.RayCastMgr.Instance.Distance)");
                 Assert.Equal("\t0\t1", Printed("before"));
                 Assert.Equal("Lua 玩家\t42\t2", Printed("after"));
                 Assert.Equal("ValsaTor.UIManager\t12.5", Printed("managers"));
@@ -264,7 +266,7 @@ namespace ValsaTor.Tests
                 try('count', function() ValsaTor.GlobalSettings:Save() end)
                 try('type', function() game.Diamond = 'many' end)
                 try('throw', function() return ValsaTor.GlobalSettings.New(1) end)
-                try('exception', function() ValsaTor.TimeMgr.Instance.OnUpdate(nil) end)
+                try('exception', function() ValsaTor.IManager_ValsaTor_TimeMgr.Instance.OnUpdate(nil) end)
                 try('readonly', function() ValsaTor.GlobalSettings.Instance.UnSerialize = 1 end)
                 try('missing', function() game.NoSuchField = 1 end)");
             Assert.EndsWith(": no overload for method takes '1' arguments", Printed("count"));
@@ -287,7 +289,7 @@ namespace ValsaTor.Tests
                 .Select(t => t.Name.Substring(0, t.Name.Length - 4))
                 .Select(n => n.StartsWith("ValsaTor_IManager_") ? "ValsaTor." + n.Substring(9) : n.Replace('_', '.'))
                 .ToList();
-            Assert.Equal(47, paths.Count);
+            Assert.Equal(52, paths.Count);
             Run("function Find(path) local t = _G for part in path:gmatch('[^.]+') do t = type(t) == 'table' and rawget(t, part) or nil end " +
                 "print('class', path, type(t) == 'table' and getmetatable(t) ~= nil) end");
             foreach (string path in paths) Call("Find", path);

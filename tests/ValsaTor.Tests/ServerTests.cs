@@ -34,7 +34,7 @@ namespace ValsaTor.Tests
             int before = TestGame.Logged("answer\t").Count;
             LuaState state = (LuaState)typeof(LuaFrameWork).GetField("mLuastate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(IManager<LuaFrameWork>.Instance);
             string file = Path.Combine(TestGame.Root, "server-chunk.lua");
-            File.WriteAllText(file, "local http = ValsaTor.HttpManager.New() local C = ValsaTor.GlobalSettings.Instance.Connection " +
+            File.WriteAllText(file, "local http = ValsaTor.HttpManager.Instance local C = ValsaTor.GlobalSettings.Instance.Connection " +
                 "local G = ValsaTor.GlobalSettings.Instance.Game local function url(r) return C.SERVER_ADDR .. r end " +
                 "local function done(ok) print('answer', ok) end " + call);
             try { state.DoFile(file); }
@@ -262,15 +262,15 @@ namespace ValsaTor.Tests
             http.UpdateData(new Hashtable
             {
                 { "new_user", true }, { "is_verified", true }, { "is_visitor", false }, { "token", "t.1" }, { "user_id", "u1" },
-                { "register_time", 1700000000L }, { "nickname", "Ann" }, { "headimgurl", "http://127.0.0.1/h.png" },
+                { "register_time", 1797199388L }, { "nickname", "Ann" }, { "headimgurl", "http://127.0.0.1/h.png" },
                 { "level", 7L }, { "extra_01", 3L }, { "extra_02", 1L }, { "extra_03", "{\"TreeLevel\":4}" }, { "coin", 12.9 },
-                { "happylot", 5.5 }, { "last_local_time", 1700000128L }, { "compose_items", "[1,0,2]" }, { "buy_items", "[3]" },
+                { "happylot", 5.5 }, { "last_local_time", 1797199389L }, { "compose_items", "[1,0,2]" }, { "buy_items", "[3]" },
                 { "today_coin", 2.5 }, { "total_coin", 9.75 },
             });
             Assert.True(Connection.IsNewUser && Connection.IsVertify && !Connection.IsGuest);
             Assert.Equal("t.1", Connection.Token);
             Assert.Equal("u1", Connection.UserId);
-            Assert.Equal(1700000000d, Connection.RegisterTime);
+            Assert.Equal(1797199388d, Connection.RegisterTime);
             Assert.Equal("Ann", Game.Name);
             Assert.Equal("http://127.0.0.1/h.png", Connection.HeadUrl);
             Assert.Equal(7, Game.PlayerLevel);
@@ -279,7 +279,7 @@ namespace ValsaTor.Tests
             Assert.Equal(4, Game.TreeInfo.TreeLevel);
             Assert.Equal(12u, Game.Diamond);
             Assert.Equal(5u, Game.Money);
-            Assert.Equal(1700000128d, Connection.LastPushUserTime);
+            Assert.Equal(1797199389d, Connection.LastPushUserTime);
             Assert.Equal(new[] { 1, 0, 2 }, Game.CompoundList);
             Assert.Equal(new[] { 3 }, Game.RecordCompoundList);
             Assert.Equal(2.5, Game.TodayDiamond);
@@ -303,6 +303,9 @@ namespace ValsaTor.Tests
             List<object> rows = new List<object> { Row("id", 1L, "pro_current", 2L, "pro_total", 5L, "status", 0L), Row("id", 4L, "pro_current", 5L, "pro_total", 5L, "status", 1L) };
             http.UpdateData(new Hashtable { { "type", 1L }, { "list", rows } });
             Assert.Empty(Game.WithdrawList);
+            Assert.Equal((2, 0), (GlobalSettings.Instance.Task.GetTask(1).Progress, GlobalSettings.Instance.Task.GetTask(1).Status));
+            Assert.Equal((5, 1), (GlobalSettings.Instance.Task.GetTask(4).Progress, GlobalSettings.Instance.Task.GetTask(4).Status));
+            Assert.Equal(1, (int)SavedFile()["Task"]["m_taskList"][1]["Status"]);
             http.UpdateData(new Hashtable { { "type", 2L }, { "list", rows }, { "pageInfo", new Hashtable() } });
             Assert.Equal(2, Game.GetWithdrawData(1).Progress);
             Assert.Equal(5, Game.GetWithdrawData(4).Total);

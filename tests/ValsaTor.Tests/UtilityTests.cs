@@ -31,6 +31,9 @@ namespace ValsaTor.Tests
             Assert.Equal(4, GameUtils.RepeatIndex(-1, 5));
             Assert.Equal(2, GameUtils.RepeatIndex(12, 5));
             Assert.Equal(0, GameUtils.RepeatIndex(3, 0));
+            long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            Assert.Equal("1d 0h", GameUtils.GetTimeUnixDate(now + 86400 + 60));
+            Assert.Equal("2h 30m ", GameUtils.GetTimeUnixDate(now + 9000 + 30));
         }
 
         [Fact]

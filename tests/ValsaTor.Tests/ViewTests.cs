@@ -30,6 +30,7 @@ namespace ValsaTor.Tests
             { "base/ui/ui_vt_w2", View("w2", "WINDOWS") },
             { "base/ui/ui_vt_al", View("al", "ALWAYS") },
             { "base/ui/ui_vt_delay", View("delay", "WINDOWS", "CloseDelay=0.5") },
+            { "base/ui/ui_vt_tween", View("tween", "WINDOWS") + "  gameobject pop\n    component UnityEngine.RectTransform\n    component ValsaTor.UITweenScale target=2,2,2 duration=1\n" },
             // title and icon (under the unkeyed group "box") belong to the view; count belongs to
             // the keyed group "panel"; the UIContent slot loads ui_vt_page.
             { "base/ui/ui_vt_main", View("main", "WINDOWS") +
@@ -150,6 +151,24 @@ namespace ValsaTor.Tests
                 Assert.False(delayed.gameObject.activeSelf);
                 Assert.Equal("AutoReleasePool", delayed.transform.parent.name);
                 Assert.Equal(1, Lua("E_VIEW_ON_CLOSE", "ui_vt_delay"));
+            });
+        }
+
+        [Fact]
+        public void AViewHoldingATweenAnimatesWhenShownAndAgainWhenReshownFromThePool()
+        {
+            WithViews(ui =>
+            {
+                for (int shown = 0; shown < 2; shown++)
+                {
+                    Transform pop = Show(ui, "tween").transform.Find("pop");
+                    Assert.Equal(Vector3.zero, pop.localScale);
+                    TestGame.Frames(2, 0.25f);
+                    Near(Vector3.one, pop.localScale);
+                    TestGame.Frames(2, 0.25f);
+                    Near(new Vector3(2, 2, 2), pop.localScale);
+                    ui.CloseView("ui_vt_tween");
+                }
             });
         }
 

@@ -315,9 +315,10 @@ namespace ValsaTor.Tests
                 Assert.Equal("tex_wgt", picture.texture.name);
                 Assert.Equal(new Vector2(8, 4), picture.rectTransform.sizeDelta);
                 picture.UseUVVelocity = true;
-                picture.UVVelocity = new Vector2(0.5f, 0);
+                picture.UVVelocity = new Vector2(0.2f, 0.4f);
                 TestGame.Frames(4, 0.25f);
-                Assert.Equal(0.5f, picture.uvRect.x, 4);
+                Assert.Equal(0.2f, picture.uvRect.x, 4);
+                Assert.Equal(0.4f, picture.uvRect.y, 4);
                 picture.Clear();
                 Assert.Null(picture.texture);
 
@@ -356,8 +357,13 @@ namespace ValsaTor.Tests
                 UIInputField field = Widget<UIInputField>(panel, new Vector2(0, -300), new Vector2(300, 60));
                 field.maxCharCount = 5;
                 TestGame.Frames(1);
+                field.text = "x";
+                Assert.Single(Lua());
+                field.EventValueChange = "Typed";
                 field.text = "ab<quad=x/>cdefg";
                 Assert.Equal("ab<quad=x/>cde", field.text);
+                Assert.Equal(3, Lua().Count);
+                Assert.StartsWith("Typed\t", Lua()[2]);
             }
             finally { Cleanup(); }
         }
