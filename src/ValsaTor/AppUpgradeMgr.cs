@@ -96,7 +96,7 @@ namespace ValsaTor{
             //服务器版本
             var serverVersionInfo = VersionInfo.ReadVersionByPath(PathSettings.NewVersionPath);
             AppUpgradeView.Instance.SetVersion(local.version,serverVersionInfo.version);
-            if(!local.version.EndsWith(serverVersionInfo.version)){
+            if(local.version != serverVersionInfo.version){
                 AppUpgradeView.Instance.SetNotice("版本不一致，需要更新");
                 yield return new WaitForSeconds(GlobalSettings.Instance.Launch.OperationInterval);
                 //版本文件注意 1.本地文件在运行时动态更新 2.服务器文件在更新始终不变 ,任何变动都发生在内存
@@ -140,9 +140,9 @@ namespace ValsaTor{
                     }
                     ZFileInfo.WritePathMd5(oldMd5, PathSettings.FileMd5Path);
                     yield return new WaitForEndOfFrame();
-                //升级完成 返回更新一次
-                progress ++;
-                AppUpgradeView.Instance.SetProgress(progress, total_progress);
+                    //升级完成 返回更新一次
+                    progress ++;
+                    AppUpgradeView.Instance.SetProgress(progress, total_progress);
                 }
             }
             VersionInfo.WriteVersionByPath(serverVersionInfo, PathSettings.VersionPath);

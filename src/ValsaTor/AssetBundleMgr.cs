@@ -112,13 +112,14 @@ namespace ValsaTor
                 if (index > -1)
                 {
                     ret = name.Substring(0, index) + "/" + name;
-                    // Each pass wraps ret again, so the second try is "part1/base/abc/abc_xyz",
-                    // not "part1/abc/abc_xyz"; the last prefix is kept when no file matches.
+                    // Each part folder is tried in turn ("base/abc/abc_xyz", then
+                    // "part1/abc/abc_xyz"); the last one is kept when no file matches.
                     if (isSubpackage)
                     {
+                        string path = ret;
                         for (int i = 0; i < partPathes.Length; i++)
                         {
-                            ret = string.Format("{0}/{1}", partPathes[i], ret);
+                            ret = string.Format("{0}/{1}", partPathes[i], path);
                             if (File.Exists(PathSettings.AssetPath + ret))
                             {
                                 break;
@@ -244,11 +245,16 @@ namespace ValsaTor
             if (!assetBundleBuffer.ContainsKey(bundleName))
             {
                assetBundle = AssetBundle.LoadFromFile(PathSettings.AssetPath + bundleName);
-                // On a failed load nothing is buffered and null is returned, but the dependencies
-                // retained above stay counted.
+                // On a failed load nothing is buffered and null is returned, and the dependencies
+                // retained above are released again.
                 if (assetBundle != null)
                 {
                     AddToAssetBundleBuffer(bundleName, type, assetBundle);
+                }
+                else
+                {
+                    foreach (string dependence in manifest.GetAllDependencies(bundleName))
+                        assetBundleBuffer[dependence].Release();
                 }
             }
             else
@@ -290,6 +296,16 @@ namespace ValsaTor
                     yield return new WaitForEndOfFrame();
                 }
                 assetBundle = request.assetBundle;
+                // A failed load is logged, buffers nothing, releases the dependencies and finishes
+                // with null, as LoadObject returns null.
+                if (assetBundle == null)
+                {
+                    LogHelper.LogError(string.Format("Bundle[{0}] load failed!", bundleName));
+                    foreach (string dependence in manifest.GetAllDependencies(bundleName))
+                        assetBundleBuffer[dependence].Release();
+                    finishCallback(null);
+                    yield break;
+                }
                 AddToAssetBundleBuffer(bundleName, flag, assetBundle);
             }
             else
@@ -297,8 +313,6 @@ namespace ValsaTor
                 assetBundleBuffer[bundleName].Retain();
                 progressCallback(0.5f);
             }
-            // This reads from the buffer even though the async load result was just added there,
-            // so a null request.assetBundle is stored as is.
             assetBundle = assetBundleBuffer[bundleName].AssetBundle;
             string assetName = GetAssetName(bundleName);
 

@@ -25,7 +25,7 @@ namespace ValsaTor
             t.Start(new string[] { PathSettings.BuildBaseToLocalPath + "/base.zip", PathSettings.DeCompressPath });
             while (Callback.IsFinished != 1)
             {
-                AppUpgradeView.Instance.SetProgress(Callback.TotalSize/1000, Callback.CurSize/1000);
+                AppUpgradeView.Instance.SetProgress(Callback.CurSize/1000, Callback.TotalSize/1000);
                 yield return new WaitForSeconds(GlobalSettings.Instance.Launch.CompressInterval);
             }
             IsFinished = true;
@@ -56,6 +56,8 @@ namespace ValsaTor
             if (!File.Exists(inPath))
             {
                 LogHelper.LogError("DeCompress path not been found :" + inPath);
+                Callback.IsFinished = 1;
+                return;
             }
             if (!Directory.Exists(outPath))
             {

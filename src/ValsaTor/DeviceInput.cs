@@ -25,7 +25,7 @@ namespace ValsaTor
         /// </summary>
         public static bool DoubleDown(int index, float duration)
         {
-            if (Down(0))
+            if (Down(index))
             {
                 if (IsDoubleDowning)
                 {

@@ -22,14 +22,14 @@ namespace ValsaTor
 
         public virtual void Dispatch(object key, object param)
         {
-            // The count is captured once, so listeners added during a dispatch are first called on
-            // the next dispatch. Null entries are skipped.
-            int c = mListeners.Count;
-            for (int i = 0; i < c; i++)
+            // The listeners are captured once, so listeners added or removed during a dispatch
+            // count from the next dispatch. Null entries are skipped.
+            DelegateMsgMethod[] listeners = mListeners.ToArray();
+            for (int i = 0; i < listeners.Length; i++)
             {
-                if (mListeners[i] != null)
+                if (listeners[i] != null)
                 {
-                    mListeners[i](key, param);
+                    listeners[i](key, param);
                 }
             }
         }

@@ -46,7 +46,7 @@ namespace ValsaTor
                 List<T> list = new List<T>();
                 for (int i = 0; i < source.Length; i++)
                 {
-                    if (!source[i].Equals(target))
+                    if (!target.Equals(source[i]))
                     {
                         list.Add(source[i]);
                     }

@@ -371,7 +371,7 @@ namespace ValsaTor
         /// </summary>
         IEnumerator Head(string url)
         {
-            UnityWebRequest request = UnityWebRequest.Head(url);
+            using UnityWebRequest request = UnityWebRequest.Head(url);
             yield return request.SendWebRequest();
             if (request.isHttpError)
             {
@@ -406,7 +406,7 @@ namespace ValsaTor
         IEnumerator PostStart(string url, byte[] data, Action<string> callback)
         {
           
-            UnityWebRequest request = UnityWebRequest.Post(url, "");
+            using UnityWebRequest request = UnityWebRequest.Post(url, "");
             request.SetRequestHeader("Content-Type", "application/json");
             
             if (GlobalSettings.Instance.Game.IsLogined)

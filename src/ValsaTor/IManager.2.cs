@@ -56,7 +56,7 @@ namespace ValsaTor
                     Type current = enumerator.Current;
                     // Needs a public parameterless constructor. Creating the instance does not
                     // register it; only Register adds to the list.
-                    object instance = Activator.CreateInstance(Type.GetType(current.Namespace + "." + current.Name));
+                    object instance = Activator.CreateInstance(current);
                     if (instance is IManager)
                     {
                         (instance as IManager).InitInstance(instance as IManager);

@@ -142,13 +142,13 @@ namespace ValsaTor
             mModulePackages.Clear();
             CreateLuaModulesPackage(PathSettings.LuaPath, mModulePackages);
 
-            IManager<MessageMgr>.Instance.AddReceicer(EventMsgType.LUA, OnHandleEventMsg);
-
             yield return null;
             // Module loading runs off the main thread while this coroutine polls the flag once per
-            // frame.
+            // frame. LUA events are taken only after it, so the main thread never uses the Lua
+            // state while the worker does.
             new System.Threading.Thread(InitLuaModules).Start();
             while (!isLuaFrameworkInit) yield return null;
+            IManager<MessageMgr>.Instance.AddReceicer(EventMsgType.LUA, OnHandleEventMsg);
 
             // Garbage left over from loading is collected, and one frame passes before the script
             // entry point runs.
@@ -377,6 +377,8 @@ namespace ValsaTor
                             // catch is in LoadAllLuaModulesFile, which also restores the stack.
                             throw new LuaInterface.LuaException(mLuastate.LuaToString(-1), LuaInterface.LuaException.GetLastError(), 1);
                         }
+                        // Keeps the first result, or nil for a file that returns nothing.
+                        mLuastate.LuaSetTop(oldTop + 3);
                         mLuastate.LuaSetField(-2, fileName);
                     }
                     else

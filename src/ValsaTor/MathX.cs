@@ -135,9 +135,9 @@ namespace ValsaTor
         /// </summary>
         public static Vector3 HorizontalEular(Vector3 _from, Vector3 _to)
         {
-            // Vector3.Angle is unsigned, so the yaw stays in [-180, 0]; targets on +x and on -x
-            // both give -90.
-            return new Vector3(0, -Vector3.Angle(new Vector3(_to.x - _from.x, 0, _to.z - _from.z), Vector3.forward), 0);
+            // Vector3.Angle is unsigned, so the side of the target gives the sign: +x gives 90 and
+            // -x gives -90.
+            return new Vector3(0, Mathf.Sign(_to.x - _from.x) * Vector3.Angle(new Vector3(_to.x - _from.x, 0, _to.z - _from.z), Vector3.forward), 0);
         }
 
         #endregion

@@ -16,6 +16,7 @@ namespace ValsaTor
         /// locally between fetches.
         /// </summary>
         public long ServerTime ;
+        private double serverTimeRest = 0;
         private float t = 0;
         /// <summary>
         /// Seconds between server time refreshes.
@@ -137,21 +138,24 @@ namespace ValsaTor
                 t -= getInterval;
             }
 
-            // Unscaled time keeps the server clock correct while timeScale is changed.
-            ServerTime += (long)(Time.unscaledDeltaTime * 1000);
+            // Unscaled time keeps the server clock correct while timeScale is changed; the part of
+            // a millisecond left over is carried to the next frame.
+            serverTimeRest += Time.unscaledDeltaTime * 1000;
+            ServerTime += (long)serverTimeRest;
+            serverTimeRest -= (long)serverTimeRest;
       
             if (nodes.Count <= 0)
                 return;
             // 为避免外部在此函数执行时对nodes进行修改，这里采用for循环方式来遍历
             for (int i = 0; i < nodes.Count; i++)
             {
-                if (!nodes[i].IsPause)
+                if (!nodes[i].IsPause && !nodes[i].IsComplete)
                 {
                     CheckNode(nodes[i]);
                 }
             }
-            // Completed timers are removed after the loop, so indexes stay stable while callbacks
-            // run.
+            // Completed and removed timers are dropped after the loop, so indexes stay stable while
+            // callbacks run.
             nodes.RemoveAll(s => s.IsComplete);
         }
   
@@ -194,7 +198,8 @@ namespace ValsaTor
             int index = nodes.FindIndex(s => s.uid == id);
             if (index > -1)
             {
-                nodes.RemoveAt(index);
+                // Marked, not taken out, so an OnUpdate running the timers skips none of them.
+                nodes[index].IsComplete = true;
             }
         }
 

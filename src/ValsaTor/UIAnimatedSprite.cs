@@ -80,10 +80,11 @@ namespace ValsaTor
             enabled = true;
             mCurrentIdx = 0;
             mIntervalBuffer = 0;
-            mDelayBuffer = 0;
             // The colour is remembered so a delay can hide the sprite with alpha 0 and restore it
-            // when the delay ends.
-            mSourceColor = color;
+            // when the delay ends; while an earlier delay still hides it, the colour remembered
+            // then is kept.
+            if (mDelayBuffer >= Delay || color.a > 0) mSourceColor = color;
+            mDelayBuffer = 0;
             if (Delay > 0)
             {
                 var tempColor = color;

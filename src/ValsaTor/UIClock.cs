@@ -70,12 +70,14 @@ namespace ValsaTor
             // Counting down shows the remaining time. Start 0, end 600, cur 99 gives 501, and the
             // first tick shows 500.
             curTime = _interval > 0 ? _cur_clock : totalTIme - _cur_clock;
-            endTime = _end_clock;
+            // Counting down ends when no time is left.
+            endTime = _interval > 0 ? _end_clock : 0;
             interval = _interval;
             absInterval = Math.Abs(_interval);
             mEventClockOver = _callback;
             time = 0;
-            progressTime = _cur_clock;
+            // Counting up, the clock is absolute, so progress is its offset from the start.
+            progressTime = _interval > 0 ? _cur_clock - _start_clock : _cur_clock;
             isStart = true;
             UpdateText();
         }
@@ -125,8 +127,8 @@ namespace ValsaTor
                 time -= absInterval;
                 curTime += interval;
                 UpdateText();
-                // The callback fires and the clock stops only when curTime lands exactly on
-                // endTime.
+                // The callback fires and the clock stops when curTime lands exactly on endTime:
+                // the end clock counting up, 0 counting down.
                 if (curTime == endTime)
                 {
                     Helper.SafeCallDelegateMethod(this.mEventClockOver, null);

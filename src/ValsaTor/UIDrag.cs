@@ -88,10 +88,10 @@ using UnityEngine;
 					// parent and is restored only after moving back to it.
 					mSourcePosition = transform.localPosition;
 					sParent = transform.parent;
-					// Only an element showing a named sprite is moved under the drag group. The
-					// same test on release decides whether it moves back, so the sprite must not
-					// change mid-drag.
-					if(this.sprite && !string.IsNullOrEmpty(this.sprite.name))
+					// Only an element showing a named sprite is moved under its drag group, if it
+					// has one. The same sprite test on release decides whether it moves back, so
+					// the sprite must not change mid-drag.
+					if(this.sprite && !string.IsNullOrEmpty(this.sprite.name) && mDragGroup != null)
 					{
 						transform.parent = mDragGroup.transform;
 					}

@@ -139,8 +139,9 @@ namespace ValsaTor
             else
             {
                 // The existing texture object is reused, so the assignment below points at the
-                // same object.
+                // same object; its resized pixels are cleared to the background.
                 mPaper.Resize((int)mSizePaper.x, (int)mSizePaper.y);
+                Clear();
             }
             texture = mPaper;
         }

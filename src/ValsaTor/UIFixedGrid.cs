@@ -441,14 +441,14 @@ namespace ValsaTor
 			{
 				var ct = transform.GetChild(i) as RectTransform;
 				// Child i sits at space.x*(i+1) plus the widths of earlier children. With space.x
-				// 10 and widths 50 and 60, the children sit at 10 and 70. The total width sums
-				// only the widths, not the spacing.
+				// 10 and widths 50 and 60, the children sit at 10 and 70, and the total width of
+				// widths and spacing is 130.
 				float needR = space.x * (i + 1);
 				for (int j = 0; j < i; j++)
 				{
 					needR += mItemWHs[j].x;
 				}
-				maxWH.x += mItemWHs[i].x;
+				maxWH.x += mItemWHs[i].x + space.x;
 				ct.localPosition = new Vector3(needR, 0, 0);
 			}
 			maxWH.x = mOrgSize.x > maxWH.x ? mOrgSize.x : maxWH.x;
@@ -463,9 +463,9 @@ namespace ValsaTor
 			{
 				var ct = transform.GetChild(i) as RectTransform;
 				float needR = i == 0 ? space.x : 0;
-				// Every array slot after i adds its width plus space.x, so child 0 ends up
-				// rightmost and the newest child leftmost, which matches the Left target of x = 0.
-				for (int j = this.mItemWHs.Length - 1; j > i; j--)
+				// Every child after i adds its width plus space.x, so child 0 ends up rightmost
+				// and the newest child leftmost, which matches the Left target of x = 0.
+				for (int j = count - 1; j > i; j--)
 				{
 					needR += this.mItemWHs[j].x;
 					needR += space.x;

@@ -348,9 +348,9 @@ namespace ValsaTor
 
         public void RemoveItem(int index,bool resetUKey,bool needRepos)
         {
-            // An index equal to mItemCount is not rejected. The count drops and the grid is
+            // An index past the last item is rejected. Otherwise the count drops and the grid is
             // resized before the item is looked up.
-            if (index > mItemCount)
+            if (index >= mItemCount)
                 return;
             mItemCount--;
             RefreshGridSize(mItemCount);

@@ -75,16 +75,16 @@ namespace ValsaTor
             {
                 allTextSpace.Add(mc[j].ToString());
             }
-            //最大字符设置字符 + 所有表情标签的长度
+            //最大字符设置字符 + 限制内表情标签的长度
             int maxLenExcludeLabelSprite = maxCharCount;
-            for (int i = 0; i < allTextSpace.Count; i++)
+            for (int i = 0; i < allTextSpace.Count && mc[i].Index <= maxLenExcludeLabelSprite; i++)
             {
                 maxLenExcludeLabelSprite += allTextSpace[i].Length;
             }
             if (value.Length > maxLenExcludeLabelSprite)
             {
-                // Cuts by raw length, so a cut that lands inside a tag leaves a partial tag that
-                // no longer matches.
+                // Only the tags that start within the limit extend it, so the cut keeps them whole
+                // and drops the tags after it.
                 value = value.Substring(0, maxLenExcludeLabelSprite);
             }
             text = value;

@@ -259,7 +259,7 @@ namespace ValsaTor
         /// <returns></returns>
         protected string wrapText(string value)
         {
-            if (supportRichText && UseLabelSprite)
+            if (supportRichText && UseLabelSprite && value != null)
             {
                 // 表情
                 var matches = REGEX_LS_REPLACE.Matches(value);
@@ -412,6 +412,7 @@ namespace ValsaTor
             if (vertCount <= 0)
             {
                 toFill.Clear();
+                m_DisableFontTextureRebuiltCallback = false;
                 return;
             }
             // The first vertex is snapped to the pixel grid, and the same shift is then applied to
@@ -1001,9 +1002,9 @@ namespace ValsaTor
 
             if (count > 1)
             {
-                // count newlines make count+1 lines, and a count of 0 or 1 measures the empty
+                // count-1 newlines make count lines, and a count of 0 or 1 measures the empty
                 // string.
-                string tempstr = new string('\n', count);
+                string tempstr = new string('\n', count - 1);
 
                 return cachedTextGeneratorForLayout.GetPreferredHeight(tempstr, settings) / pixelsPerUnit;
             }

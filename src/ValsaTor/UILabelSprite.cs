@@ -49,7 +49,7 @@ namespace ValsaTor
 
         public void SetSpeed(int value)
         {
-            mSpeedPerFrame = Mathf.Abs(value);
+            mSpeedPerFrame = Mathf.Max(1, Mathf.Abs(value));
         }
 
         public void SetFrameAnimation(bool value)

@@ -277,10 +277,12 @@ namespace ValsaTor
 
         public void ClearItem()
         {
-            // Resets to page 0, firing the page-change callback, and lets Update build the cells
-            // again. The count is read once and child 0 is taken on each pass.
+            // Resets to page 0 and its data page, firing the page-change callback, and lets
+            // Update build the cells again. The count is read once and child 0 is taken on each
+            // pass.
             HasInit = false;
             m_currentPage = 0;
+            m_dataPageIndex = 0;
             ShowPage(m_currentPage, false);
 
             transform.localPosition = m_targetPos;

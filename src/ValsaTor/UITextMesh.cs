@@ -6,7 +6,7 @@ namespace ValsaTor
     /// <summary>
     /// UI 3D文字绑定
     /// </summary>
-    public class UITextMesh : UnityEngine.Component , IUIUpdatable,IWrap
+    public class UITextMesh : UnityEngine.MonoBehaviour , IUIUpdatable,IWrap
     {
         [UnityEngine.SerializeField]
         private string mUpdateKey = string.Empty;

@@ -211,9 +211,7 @@ namespace ValsaTor
         protected override void OnDestroy()
         {
             // Outside play mode no reference is released.
-            if (!Application.isPlaying) return;
-
-            if (this.texture != null&& this.texture.name.StartsWith("tex_"))
+            if (Application.isPlaying && this.texture != null&& this.texture.name.StartsWith("tex_"))
             {
                 IManager<AssetBundleMgr>.Instance.ReleaseRef(this.texture.name);
                 this.texture = null;

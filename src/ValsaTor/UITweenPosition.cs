@@ -48,7 +48,12 @@ namespace ValsaTor
 
         protected override void onPlaying()
         {
-            if (this.IsReverse)
+            // World space snaps the world position, as TweenPosition does.
+            if (this.spaceWorld)
+            {
+                base.onPlaying();
+            }
+            else if (this.IsReverse)
             {
                 // Snaps anchoredPosition to the start point, target when reversed, before the
                 // first frame.

@@ -30,7 +30,7 @@ namespace ValsaTor
             }
             webRequest = UnityWebRequest.Get(url);
             webRequest.timeout = 15;
-            yield return webRequest.SendWebRequest();
+            webRequest.SendWebRequest();
             while (!webRequest.isDone)
             {
                 AppUpgradeView.Instance.SetProgress(webRequest.downloadProgress);

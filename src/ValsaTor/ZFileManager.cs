@@ -74,7 +74,7 @@ public class VersionInfo
 	public  string version;
 	public static void WriteVersionByPath(VersionInfo info, string path)
 	{
-		using (FileStream fileStream = new FileStream(path, FileMode.OpenOrCreate))
+		using (FileStream fileStream = new FileStream(path, FileMode.Create))
 		{
 			new BinaryFormatter().Serialize(fileStream, info);
 			fileStream.Flush();
@@ -144,10 +144,10 @@ public class ZFileInfo
 	{
 		try
 		{
-			FileStream file = new FileStream(fileName, FileMode.Open);
-			MD5 md5 = new MD5CryptoServiceProvider();
-			byte[] retVal = md5.ComputeHash(file);
-			file.Close();
+			byte[] retVal;
+			using (FileStream file = new FileStream(fileName, FileMode.Open))
+			using (MD5 md5 = new MD5CryptoServiceProvider())
+				retVal = md5.ComputeHash(file);
 
 			StringBuilder sb = new StringBuilder();
 			for (int i = 0; i < retVal.Length; i++)

@@ -129,8 +129,8 @@ namespace LuaInterface
 		}
 
 		/// <summary>
-		/// Loads and runs a file. True on success with the chunk's first result on the stack; false
-		/// with the error text on the stack.
+		/// Loads and runs a file. True on success with all the chunk's results on the stack (none when
+		/// it returns nothing); false with the error text on the stack.
 		/// </summary>
 		public static bool luaL_dofile(IntPtr L, string fileName)
 		{
@@ -144,7 +144,7 @@ namespace LuaInterface
 				return false;
 			}
 
-			return LuaState.Of(L).TracedCall(lua, 0, 1);
+			return LuaState.Of(L).TracedCall(lua, 0, -1);
 		}
 
 		/// <summary>Leaves msg on the stack and returns ErrorResult: the call becomes error(msg) in Lua.</summary>

@@ -117,6 +117,15 @@ namespace ValsaTor.Tests
                 TestGame.Until(() => asset != null);
                 Assert.Equal(0.5f, progress[0]);
                 Assert.Equal(2, Refs("efx_boom"));
+
+                // A bundle whose file is gone finishes with nothing and holds no dependency.
+                File.Delete(PathSettings.AssetPath + "base/ava/ava_hero");
+                bool finished = false;
+                IManager<AssetBundleMgr>.Instance.LoadBundleAsyn("base/ava/ava_hero", p => { }, o => { finished = true; asset = o; }, ABUnLoadType.UN_LOAD_IN_NO_REF);
+                TestGame.Until(() => finished);
+                Assert.Null(asset);
+                Assert.Equal(new[] { -1, 2, 2 }, new[] { Refs("ava_hero"), Refs("tex_skin"), Refs("tex_base") });
+                Assert.Single(TestGame.Logged("Bundle[base/ava/ava_hero] load failed!"));
             });
         }
 

@@ -98,6 +98,30 @@ namespace ValsaTor.Tests
                 Assert.Equal(135, chat.rectTransform.sizeDelta.y, 3);
                 TestGame.Frames(10);
                 Assert.Equal(35, chat.transform.localPosition.y, 3);
+
+                // In a row the spacing counts in the width: Right puts the newest last, Left first.
+                foreach (UIFixedGrid.FixGridShowType dir in new[] { UIFixedGrid.FixGridShowType.Right, UIFixedGrid.FixGridShowType.Left })
+                {
+                    UIFixedGrid row = Widget<UIFixedGrid>(panel, new Vector2(0, 200), new Vector2(100, 40), "row", false);
+                    row.layoutAxis = GridLayoutGroup.Axis.Horizontal;
+                    row.Dir = dir;
+                    row.space = new Vector2(10, 0);
+                    row.maxItemCount = 3;
+                    row.gameObject.SetActive(true);
+                    for (int i = 0; i < 2; i++)
+                    {
+                        UIItem cell = IManager<AssetMgr>.Instance.LoadUI("ui_wgtcell").GetComponent<UIItem>();
+                        cell.rectTransform.sizeDelta = new Vector2(50 + 10 * i, 40);
+                        row.AddItem(cell);
+                        TestGame.Frames(1);
+                    }
+                    Assert.Equal(130, row.rectTransform.sizeDelta.x, 3);
+                    float[] xs = dir == UIFixedGrid.FixGridShowType.Right ? new[] { 10f, 70f } : new[] { 80f, 0f };
+                    for (int i = 0; i < 2; i++) Assert.Equal(xs[i], row.transform.GetChild(i).localPosition.x, 3);
+                    if (dir == UIFixedGrid.FixGridShowType.Left) continue;
+                    TestGame.Frames(60);
+                    Assert.Equal(-30, row.transform.localPosition.x, 3);       // scrolled to show the newest whole
+                }
             }
             finally { Cleanup(); }
         }
@@ -145,6 +169,12 @@ namespace ValsaTor.Tests
                 Assert.Equal(origin.x - 660, bag.transform.localPosition.x, 3);
                 Assert.Same(bag.transform.GetChild(12), bag.GetItem("24").transform);
                 Assert.Equal(new[] { 2, 3, 4 }, pages);
+
+                // Cleared, the cells are built again for page 0 and keep its data.
+                bag.ClearItem();
+                TestGame.Until(() => bag.HasInit);
+                bag.RefreshCurPage();
+                Assert.Same(bag.transform.GetChild(0), bag.GetItem("0").transform);
             }
             finally { Cleanup(); }
         }

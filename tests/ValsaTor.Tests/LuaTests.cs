@@ -118,6 +118,7 @@ namespace ValsaTor.Tests
             WriteModule("works/b.lua", "print('load works.b', Lua.define.a.value) return { twice = Lua.define.a.value * 2 }");
             WriteModule("define/a.lua", "print('load define.a') return { value = 7 }");
             WriteModule("define/sub/d.lua", "print('load define.sub.d') return 'd'");
+            WriteModule("define/globals.lua", "shared = 3");
             WriteModule("other/c.lua", "print('load other.c') return 'c'");
             Application.logMessageReceived += record;
             try
@@ -129,8 +130,8 @@ namespace ValsaTor.Tests
                 Assert.Single(TestGame.Logged("OnMainStart"));
                 Assert.All(threads.Values, id => Assert.NotEqual(Thread.CurrentThread.ManagedThreadId, id));
                 Run("print('tables', Lua.define.a.value, lm_package['Lua.define'] == Lua.define, lm_package.Lua == Lua, " +
-                    "Lua.works.b.twice, Lua.define.sub.d, lm_package['Lua.define.sub'] == Lua.define.sub, type(Lua.other), Lua.other.c)");
-                Assert.Equal("7\ttrue\ttrue\t14\td\ttrue\ttable\tnil", Printed("tables"));
+                    "Lua.works.b.twice, Lua.define.sub.d, lm_package['Lua.define.sub'] == Lua.define.sub, type(Lua.other), Lua.other.c, shared, lm_package.globals)");
+                Assert.Equal("7\ttrue\ttrue\t14\td\ttrue\ttable\tnil\t3\tnil", Printed("tables"));
             }
             finally
             {
@@ -151,6 +152,27 @@ namespace ValsaTor.Tests
                 Assert.Empty(TestGame.Logged("load works.after"));
                 Run("print('after', Lua.define.broken, Lua.works.after, type(lm_package['Lua.works']))");
                 Assert.Equal("nil\tnil\ttable", Printed("after"));
+            }
+            finally
+            {
+                Directory.Delete(PathSettings.LuaPath, true);
+            }
+        }
+
+        [Fact]
+        public void MessagesToLuaWaitForTheModulesToLoad()
+        {
+            WriteModule("define/slow.lua", "print('load slow') local t = os.clock() while os.clock() - t < 0.5 do end return {}");
+            try
+            {
+                TestGame.Start();
+                TestGame.Until(() => TestGame.Logged("load slow").Count > 0);
+                IManager<MessageMgr>.Instance.Send(EventMsgType.LUA, "during", 1);
+                TestGame.Until(() => TestGame.Logged("OnMainStart").Count > 0);
+                IManager<MessageMgr>.Instance.Send(EventMsgType.LUA, "after", 2);
+                // Nothing ran on the state, and nothing broke, while the module loaded.
+                Assert.Equal("OnMainStart", TestGame.Log[TestGame.Log.IndexOf("load slow") + 1]);
+                Assert.Equal(new[] { "OnHandleEventMsg\tafter\t2" }, TestGame.Logged("OnHandleEventMsg"));
             }
             finally
             {
@@ -215,6 +237,16 @@ namespace ValsaTor.Tests
                 EventManager.Remove("LuaTests.evt", late);
                 EventManager.TriggerEvent("LuaTests.evt", 2);
                 Assert.Equal(new[] { "one 1", "one 1", "adder 1", "late 1", "one 2" }, got);
+
+                got.Clear();
+                EventListeners listeners = new EventListeners();
+                DelegateMsgMethod once = null;
+                once = (k, p) => { got.Add("once " + k); listeners.Remove(once); };
+                listeners.Add(once);
+                listeners.Add((k, p) => got.Add("stays " + k));
+                listeners.Dispatch("a", null);
+                listeners.Dispatch("b", null);
+                Assert.Equal(new[] { "once a", "stays a", "stays b" }, got);
             }
             finally
             {

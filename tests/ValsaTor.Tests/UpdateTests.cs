@@ -226,11 +226,20 @@ namespace ValsaTor.Tests
                 string url = server.Url + "/test/files/missing.zip";
                 bool? ok = null;
                 bool delivered = false;
+                int shown = TestGame.Logged("[AppUpgradeView]").Count;
                 IManager<CoroutineMgr>.Instance.AddCoroutine(IManager<WWWTools>.Instance.DowdLoad(url, b => delivered = true, r => ok = r));
                 TestGame.Until(() => ok != null);
                 Assert.False(ok.Value);
                 Assert.False(delivered);
                 Assert.Single(TestGame.Logged(url + "ERROR:"));
+                Assert.True(TestGame.Logged("[AppUpgradeView]").Count > shown, "no progress shown while downloading");
+
+                // An archive that is not there is logged and its unzip ends.
+                string zip = PathSettings.BuildBaseToLocalPath + "/base.zip";
+                IManager<CompressMgr>.Instance.IsFinished = false;
+                IManager<CoroutineMgr>.Instance.AddCoroutine(IManager<CompressMgr>.Instance.FirstDeCompressHandle());
+                TestGame.Until(() => IManager<CompressMgr>.Instance.IsFinished);
+                Assert.Single(TestGame.Logged("DeCompress path not been found :" + zip));
             }
         }
 

@@ -48,6 +48,7 @@ namespace ValsaTor.Tests
             Assert.Equal(new Vector3(1, 0, 0), MathX.InterPoint(new Vector3(1, 0, 0), Vector3.zero, 4));
             Assert.Equal(4, MathX.GetStringByteLenUtf8("ab中"));
             Assert.Equal(new Vector3(0, -90, 0), MathX.HorizontalEular(Vector3.zero, new Vector3(-3, 0, 0)));
+            Assert.Equal(new Vector3(0, 90, 0), MathX.HorizontalEular(Vector3.zero, new Vector3(3, 0, 0)));
             Vector3 vel = Vector3.zero;
             Vector3 p = MathX.SmoothDamp3(Vector3.zero, new Vector3(10, 0, 0), ref vel, 0.1f);
             Assert.InRange(p.x, 0.01f, 10f);

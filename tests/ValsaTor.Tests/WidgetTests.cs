@@ -124,6 +124,8 @@ namespace ValsaTor.Tests
                 label.text = "go <u=e v=1>there</u>";
                 label.AdjustPreferredSize();
                 Assert.Equal(new Vector2(80, 20), label.rectTransform.sizeDelta);
+                label.text = "a\nb";
+                Assert.Equal(label.preferredHeight, label.GetPreferredHeightWithLineCount(2), 3);
 
                 label.text = "hello";
                 bool done = false;
@@ -222,6 +224,17 @@ namespace ValsaTor.Tests
                 List<string> sent = Lua();
                 Assert.StartsWith("Dropped\tapple\tbasket\t", sent[0]);
                 Assert.StartsWith("Released\tapple\t", sent[1]);
+
+                // A piece in no group is dragged where it is.
+                UIDrag loose = Widget<UIDrag>(panel, new Vector2(0, 300), new Vector2(100, 100), "loose");
+                loose.SetSprite("wgt@face");
+                Vector2 to = ScreenOf(loose, new Vector2(50, 0));
+                Touch(ScreenOf(loose), TouchPhase.Began);
+                Touch(to, TouchPhase.Moved);
+                Assert.Equal(to, ScreenOf(loose));
+                Touch(to, TouchPhase.Ended);
+                Assert.Same(panel, loose.transform.parent);
+                Assert.DoesNotContain(TestGame.Log, l => l.StartsWith("NullReferenceException"));
             }
             finally { Cleanup(); }
         }
@@ -250,6 +263,14 @@ namespace ValsaTor.Tests
                 Assert.Equal(1f, clock.Slider.value);
                 Assert.Equal("100%", clock.Percentage.text);
                 Assert.Equal(1, over);
+
+                // Counting down from 0 to 2 shows the time left and ends when none is left.
+                clock.SetClock(0, 0, -1, 2, p => over++);
+                TestGame.Frames(9, 0.25f);
+                Assert.Equal(1, over);                          // a second is left
+                TestGame.Frames(5, 0.25f);
+                Assert.Equal("00:00", clock.target.text);
+                Assert.Equal(2, over);
             }
             finally { Cleanup(); }
         }
@@ -308,6 +329,13 @@ namespace ValsaTor.Tests
                 for (int i = 0; i < 4; i++) { TestGame.Frames(1, 0.1f); shown.Add(anim.sprite.name); }
                 Assert.Equal(new[] { "wgt@run1", "wgt@run2", "wgt@run3", "wgt@run3" }, shown);
                 Assert.True(played);
+                anim.Delay = 0.5f;
+                anim.Play();
+                TestGame.Frames(1, 0.1f);
+                Assert.Equal(0f, anim.color.a);
+                anim.Play();                                    // again while the delay hides it
+                TestGame.Frames(7, 0.1f);
+                Assert.Equal(1f, anim.color.a);
 
                 UITexture picture = Widget<UITexture>(panel, Vector2.zero, new Vector2(50, 50));
                 picture.autoNativeSize = true;
@@ -364,6 +392,11 @@ namespace ValsaTor.Tests
                 Assert.Equal("ab<quad=x/>cde", field.text);
                 Assert.Equal(3, Lua().Count);
                 Assert.StartsWith("Typed\t", Lua()[2]);
+                List<string> held = new List<string>();
+                field.onValueChanged.AddListener(held.Add);
+                field.text = "abcdefg<quad=x/>";
+                Assert.Equal("abcde", field.text);
+                Assert.DoesNotContain("abcdefg<quad=x", held);  // never cut inside the tag
             }
             finally { Cleanup(); }
         }
@@ -397,7 +430,7 @@ namespace ValsaTor.Tests
                 Assert.Equal(new Vector2(2, 1), line.lineRender.material.mainTextureScale);
 
                 UITextMesh caption = Widget<TextMesh>(panel, Vector2.zero, Vector2.zero).gameObject.AddComponent<UITextMesh>();
-                caption.textMesh = caption.GetComponent<TextMesh>();
+                TestGame.Frames(1);                             // Start finds the TextMesh beside it
                 caption.SetValue(42);
                 Assert.Equal("42", caption.textMesh.text);
 
