@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ValsaTor.Tests
 {
-    /// <summary>Assets (job 9), audio, effects, camera and input (job 13), the pools and caches (job 15).</summary>
+    /// <summary>Assets, audio, effects, camera and input, the pools and caches.</summary>
     public class AssetTests
     {
         // Bundles as the build names them ("<folder>/<folder>_<asset>" under base/), in the

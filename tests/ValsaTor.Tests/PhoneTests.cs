@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ValsaTor.Tests
 {
-    /// <summary>Phone services (job 14): SdkManager's device id, ads and their Lua events, WeChat and
+    /// <summary>Phone services: SdkManager's device id, ads and their Lua events, WeChat and
     /// guest binding, head download, analytics events; LogHelper's log buffers.</summary>
     public class PhoneTests
     {

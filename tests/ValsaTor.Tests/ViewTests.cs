@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ValsaTor.Tests
 {
-    /// <summary>UI views (job 10): UIManager panels, view stacking, atlas sprites, WorldToScreen,
+    /// <summary>UI views: UIManager panels, view stacking, atlas sprites, WorldToScreen,
     /// UIView/UIContent events and UIUpdateGroup's keyed values and update tree.</summary>
     public class ViewTests
     {
