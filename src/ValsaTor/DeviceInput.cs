@@ -80,13 +80,13 @@ namespace ValsaTor
         {
             if (Input.touchCount > 0)
             {
-                Vector3[] vectorArray = new Vector3[Input.touchCount];
+                Vector3[] positions = new Vector3[Input.touchCount];
                 Touch[] touches = Input.touches;
                 for (int i = 0; i < Input.touchCount; i++)
                 {
-                    vectorArray[i] = touches[i].position;
+                    positions[i] = touches[i].position;
                 }
-                return vectorArray;
+                return positions;
             }
             // Returns null, not an empty array, when nothing touches.
             return null;
@@ -102,13 +102,13 @@ namespace ValsaTor
 
         public static float HorizontalDelta(int index)
         {
-            var num = 0f;
+            var delta = 0f;
             if (((Input.touchCount > 0) && (index < Input.touchCount)) && (index >= 0))
             {
-                num = Input.touches[index].deltaPosition.x / DeltaZoom;
-                num = Mathf.Clamp(num, -1f, 1f);
+                delta = Input.touches[index].deltaPosition.x / DeltaZoom;
+                delta = Mathf.Clamp(delta, -1f, 1f);
             }
-            return num;
+            return delta;
         }
 
         public static bool Press()
@@ -136,12 +136,12 @@ namespace ValsaTor
             if (Press())
             {
                 Touch[] touches = Input.touches;
-                Vector3[] vectorArray = new Vector3[touches.Length];
+                Vector3[] positions = new Vector3[touches.Length];
                 for (int i = 0; i < touches.Length; i++)
                 {
-                    vectorArray[i] = touches[i].position;
+                    positions[i] = touches[i].position;
                 }
-                return vectorArray;
+                return positions;
             }
             return null;
         }
@@ -154,48 +154,48 @@ namespace ValsaTor
         /// </summary>
         public static float ScrollDelta()
         {
-            var num = 0f;
+            var delta = 0f;
             if (Input.touchCount > 1)
             {
-                Vector2 position = default(Vector2);
-                Vector2 vector2 = default(Vector2);
-                Vector2 vector3 = default(Vector2);
-                Vector2 vector4 = default(Vector2);
+                Vector2 firstPos = default(Vector2);
+                Vector2 secondPos = default(Vector2);
+                Vector2 firstDelta = default(Vector2);
+                Vector2 secondDelta = default(Vector2);
                 for (var i = 0; i < 2; i++)
                 {
                     Touch touch = Input.touches[i];
                     if (touch.phase == TouchPhase.Ended)
                     {
-                        return num;
+                        return delta;
                     }
                     if (touch.phase == TouchPhase.Moved)
                     {
                         if (i != 0)
                         {
-                            vector2 = touch.position;
-                            vector4 = touch.deltaPosition;
-                            if (position.x > vector2.x)
+                            secondPos = touch.position;
+                            secondDelta = touch.deltaPosition;
+                            if (firstPos.x > secondPos.x)
                             {
-                                num = vector3.x;
+                                delta = firstDelta.x;
                             }
                             else
                             {
-                                num = vector4.x;
+                                delta = secondDelta.x;
                             }
-                            if (position.y > vector2.y)
+                            if (firstPos.y > secondPos.y)
                             {
-                                num += vector3.y;
+                                delta += firstDelta.y;
                                 continue;
                             }
-                            num += vector4.y;
+                            delta += secondDelta.y;
                             continue;
                         }
-                        position = touch.position;
-                        vector3 = touch.deltaPosition;
+                        firstPos = touch.position;
+                        firstDelta = touch.deltaPosition;
                     }
                 }
             }
-            return num;
+            return delta;
         }
 
         public static bool Up(int index)
@@ -222,13 +222,13 @@ namespace ValsaTor
 
         public static float VerticalDelta(int index)
         {
-            var num = 0f;
+            var delta = 0f;
             if (((Input.touchCount > 0) && (index < Input.touchCount)) && (index >= 0))
             {
-                num = Input.touches[index].deltaPosition.y / DeltaZoom;
-                num = Mathf.Clamp(num, -1f, 1f);
+                delta = Input.touches[index].deltaPosition.y / DeltaZoom;
+                delta = Mathf.Clamp(delta, -1f, 1f);
             }
-            return num;
+            return delta;
         }
     }
 }

@@ -48,20 +48,15 @@ namespace ValsaTor
         {
             // Selects concrete subclasses with priority above zero, highest first, so priority 0
             // keeps a manager out of automatic creation.
-            IOrderedEnumerable<Type> enumerable = Enumerable.OrderByDescending<Type, int>(Enumerable.Where<Type>(Assembly.GetExecutingAssembly().GetTypes(), (Func<Type, bool>) (s => (!s.IsAbstract && s.IsSubclassOf(typeof(IManager)) && (GetPriority(s) > 0)))), (Func<Type, int>) (t => GetPriority(t)));
-            using (IEnumerator<Type> enumerator = enumerable.GetEnumerator())
+            IOrderedEnumerable<Type> managerTypes = Assembly.GetExecutingAssembly().GetTypes().Where(s => !s.IsAbstract && s.IsSubclassOf(typeof(IManager)) && GetPriority(s) > 0).OrderByDescending(t => GetPriority(t));
+            foreach (Type managerType in managerTypes)
             {
-                while (enumerator.MoveNext())
+                // Needs a public parameterless constructor. Creating the instance does not
+                // register it; only Register adds to the list.
+                if (Activator.CreateInstance(managerType) is IManager instance)
                 {
-                    Type current = enumerator.Current;
-                    // Needs a public parameterless constructor. Creating the instance does not
-                    // register it; only Register adds to the list.
-                    object instance = Activator.CreateInstance(current);
-                    if (instance is IManager)
-                    {
-                        (instance as IManager).InitInstance(instance as IManager);
-                        LogHelper.Log("Manager created: " + current.Name);
-                    }
+                    instance.InitInstance(instance);
+                    LogHelper.Log("Manager created: " + managerType.Name);
                 }
             }
         }

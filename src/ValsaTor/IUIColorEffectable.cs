@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace ValsaTor {
     public interface IUIColorEffectable {
-        void SetGrey(bool opera);
+        void SetGrey(bool grey);
         void SetAlpha(float value);
         /// <summary>
         /// The flag lets fades run while time scale is zero, such as during pause.

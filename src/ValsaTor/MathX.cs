@@ -17,8 +17,7 @@ namespace ValsaTor
             int len = 0;
             if (!string.IsNullOrEmpty(param))
             {
-                var charArray = param.ToCharArray();
-                foreach (char c in charArray)
+                foreach (char c in param)
                 {
                     if (Encoding.UTF8.GetBytes(c.ToString()).Length > 2)
                     {
@@ -39,10 +38,10 @@ namespace ValsaTor
 
         public static float Distance(Vector3 _from, Vector3 _to)
         {
-            var a = _from.x - _to.x;
-            var b = _from.z - _to.z;
-            var c = _from.y - _to.y;
-            return Mathf.Sqrt(a * a + c * c + b * b);
+            var dx = _from.x - _to.x;
+            var dz = _from.z - _to.z;
+            var dy = _from.y - _to.y;
+            return Mathf.Sqrt(dx * dx + dy * dy + dz * dz);
         }
 
         /// <summary>
@@ -50,9 +49,9 @@ namespace ValsaTor
         /// </summary>
         public static float DistanceOfHorizontal(Vector3 _from, Vector3 _to)
         {
-            var a = _from.x - _to.x;
-            var b = _from.z - _to.z;
-            return Mathf.Sqrt(a * a + b * b);
+            var dx = _from.x - _to.x;
+            var dz = _from.z - _to.z;
+            return Mathf.Sqrt(dx * dx + dz * dz);
         }
 
         /// <summary>
@@ -69,10 +68,10 @@ namespace ValsaTor
         /// </summary>
         public static float DistanceSquare(Vector3 _from, Vector3 _to)
         {
-            var a = _from.x - _to.x;
-            var b = _from.z - _to.z;
-            var c = _from.y - _to.y;
-            return a * a + c * c + b * b;
+            var dx = _from.x - _to.x;
+            var dz = _from.z - _to.z;
+            var dy = _from.y - _to.y;
+            return dx * dx + dy * dy + dz * dz;
         }
 
         /// <summary>

@@ -174,21 +174,21 @@ namespace ValsaTor
             rectTransform.parent = pt;
         }
 
-        public void SetGrey(bool opera)
+        public void SetGrey(bool grey)
         {
             // UIEffectTools is only called when the grey state actually changes.
-            if (misGrey != opera)
+            if (misGrey != grey)
             {
-                misGrey = opera;
-                UIEffectTools.SetGrey(this.gameObject, opera);
+                misGrey = grey;
+                UIEffectTools.SetGrey(this.gameObject, grey);
             }
         }
 
-        public void SetEnable(bool opera)
+        public void SetEnable(bool enable)
         {
             // Disabling greys the button, and OnPointerClick ignores clicks while it is disabled.
-            SetGrey(!opera);
-            enabled = opera;
+            SetGrey(!enable);
+            enabled = enable;
         }
 
         public void SetActive(bool active)

@@ -3,7 +3,7 @@ namespace ValsaTor
 {
     public class UIEffectTools
     {
-        public static void SetGrey(GameObject target, bool opera)
+        public static void SetGrey(GameObject target, bool grey)
         {
             // Inactive children are included, so elements that are hidden now already look right
             // once shown.
@@ -12,7 +12,7 @@ namespace ValsaTor
             {
                 for (int i = 0; i < effs.Length; i++)
                 {
-                    effs[i].SetGrey(opera);
+                    effs[i].SetGrey(grey);
                 }
             }
         }

@@ -5,10 +5,10 @@ namespace ValsaTor
     [RequireComponent(typeof(RectTransform))]
     public class UIItem : UIUpdateGroup
     {
-        public void SetGrey(bool opera)
+        public void SetGrey(bool grey)
         {
             // 灰态化
-            UIEffectTools.SetGrey(gameObject, opera);
+            UIEffectTools.SetGrey(gameObject, grey);
         }
 
         public void SetAlpha(float value)

@@ -196,9 +196,9 @@ namespace ValsaTor
             }
         }
 
-        public void SetGrey(bool opera)
+        public void SetGrey(bool grey)
         {
-            if (opera)
+            if (grey)
             {
 
                 material = ShaderTools.GetUIGreyMaterialText(true);

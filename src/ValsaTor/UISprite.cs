@@ -64,9 +64,9 @@ namespace ValsaTor
             }
         }
 
-        public void SetGrey(bool opera)
+        public void SetGrey(bool grey)
         {
-            if (opera)
+            if (grey)
             {
                 this.material = ShaderTools.GetUIGreyMaterial(true);
             }

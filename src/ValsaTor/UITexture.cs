@@ -41,9 +41,9 @@ namespace ValsaTor
             this.gameObject.SetActive(active);
         }
 
-        public void SetGrey(bool opera)
+        public void SetGrey(bool grey)
         {
-            if (opera)
+            if (grey)
             {
                 this.material = ShaderTools.GetUIGreyMaterial(true);
             }

@@ -77,21 +77,21 @@ namespace ValsaTor
             this.isOn = (bool)value;
         }
 
-        public void SetGrey(bool opera)
+        public void SetGrey(bool grey)
         {
             // Acts only on a change, so repeated calls do not re-run the grey effect.
-            if (misGrey != opera)
+            if (misGrey != grey)
             {
-                misGrey = opera;
-                UIEffectTools.SetGrey(this.gameObject, opera);
+                misGrey = grey;
+                UIEffectTools.SetGrey(this.gameObject, grey);
             }
         }
 
-        public void SetEnable(bool opera)
+        public void SetEnable(bool enable)
         {
-            this.SetGrey(!opera);
+            this.SetGrey(!enable);
             // A disabled behaviour receives no pointer events, so MsgClickable stays silent too.
-            this.enabled = opera;
+            this.enabled = enable;
         }
 
         //=========================IOperaData=========================
