@@ -22,12 +22,12 @@ public static class MathTools {
     }
 
     public static int[] ToIntArray(this string s, char c) {
-        string[] ss = s.Split(c);
-        int[] ii = new int[ss.Length];
-        for (int i = 0; i < ss.Length; i++) {
+        string[] parts = s.Split(c);
+        int[] values = new int[parts.Length];
+        for (int i = 0; i < parts.Length; i++) {
             // int.Parse throws on an empty piece, for example in "1,,2".
-            ii[i] = int.Parse(ss[i]);
+            values[i] = int.Parse(parts[i]);
         }
-        return ii;
+        return values;
     }
 }

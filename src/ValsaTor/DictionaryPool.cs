@@ -4,19 +4,19 @@ namespace ValsaTor
 
     internal static class DictionaryPool<K,V>
     {
-        private static readonly ObjectPool<Dictionary<K,V>> s_ListPool = new ObjectPool<Dictionary<K, V>>();
+        private static readonly ObjectPool<Dictionary<K,V>> s_DictionaryPool = new ObjectPool<Dictionary<K, V>>();
 
         public static int Count
         {
             get
             {
-                return s_ListPool.countInactive;
+                return s_DictionaryPool.countInactive;
             }
         }
 
         public static Dictionary<K,V> Get()
         {
-            return s_ListPool.Get();
+            return s_DictionaryPool.Get();
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace ValsaTor
             if (toRelease != null)
             {
                 toRelease.Clear();
-                s_ListPool.Release(toRelease);
+                s_DictionaryPool.Release(toRelease);
             }
         }
     }

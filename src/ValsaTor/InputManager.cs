@@ -8,7 +8,7 @@ namespace ValsaTor
     /// </summary>
     public class InputManager: IManager<InputManager>
     {
-        private float size = 1;
+        private float timeScale = 1;
         /// <summary>
         /// Space toggles the global time scale between 1 and 0.5. Timers created with ignoreScale
         /// run at normal speed either way.
@@ -17,16 +17,16 @@ namespace ValsaTor
         {
             if (Input.GetKeyDown(KeyCode.Space))
             {
-                if (size == 1)
+                if (timeScale == 1)
                 {
-                    size = 0.5f;
+                    timeScale = 0.5f;
                 }
                 else
                 {
-                    size = 1;
+                    timeScale = 1;
                 }
 
-                Time.timeScale = size;
+                Time.timeScale = timeScale;
             }
         }
     }

@@ -4,19 +4,19 @@ namespace ValsaTor
 
     internal static class QueuePool<T>
     {
-        private static readonly ObjectPool<Queue<T>> s_ListPool = new ObjectPool<Queue<T>>();
+        private static readonly ObjectPool<Queue<T>> s_QueuePool = new ObjectPool<Queue<T>>();
 
         public static int Count
         {
             get
             {
-                return s_ListPool.countInactive;
+                return s_QueuePool.countInactive;
             }
         }
 
         public static Queue<T> Get()
         {
-            return s_ListPool.Get();
+            return s_QueuePool.Get();
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace ValsaTor
             if (toRelease != null)
             {
                 toRelease.Clear();
-                s_ListPool.Release(toRelease);
+                s_QueuePool.Release(toRelease);
             }
         }
     }

@@ -17,11 +17,11 @@ namespace ValsaTor
         /// </summary>
         public long ServerTime ;
         private double serverTimeRest = 0;
-        private float t = 0;
+        private float serverTimeElapsed = 0;
         /// <summary>
         /// Seconds between server time refreshes.
         /// </summary>
-        private float getInterval = 60;
+        private float serverTimeInterval = 60;
 
         private List<TimerNode> nodes = new List<TimerNode>(512);
 
@@ -65,19 +65,16 @@ namespace ValsaTor
         {
             // Same as TimestampToClockTime, but the epoch is shifted into the device's local zone.
             DateTime dateTimeStart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
-            DateTime changedDateTimes = dateTimeStart.AddSeconds(stamp);
-            return changedDateTimes;
+            return dateTimeStart.AddSeconds(stamp);
         }
         
         //将DateTime 格式转时间戳(秒)
-        public static long DateTimeToTimestamp(DateTime temp)
+        public static long DateTimeToTimestamp(DateTime dateTime)
         {
             // Inverse of TimestampToDateTime; fractional seconds are truncated.
-            DateTime tempTimeStamp =  TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            long timeStamp = 0;
-            TimeSpan tsTempTimeStamp = temp.Subtract(tempTimeStamp);
-            timeStamp = (long)tsTempTimeStamp.TotalSeconds;
-            return timeStamp;
+            DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+            TimeSpan sinceEpoch = dateTime.Subtract(epoch);
+            return (long)sinceEpoch.TotalSeconds;
         }
         
         public long GetUID()
@@ -130,12 +127,12 @@ namespace ValsaTor
   
         public override void OnUpdate()
         {
-            t += Time.unscaledDeltaTime;
+            serverTimeElapsed += Time.unscaledDeltaTime;
             // Subtracting instead of resetting keeps the 60 s cadence when a frame overshoots.
-            if (t >= getInterval)
+            if (serverTimeElapsed >= serverTimeInterval)
             {
                 IManager<HttpManager>.Instance.GetServerTime();
-                t -= getInterval;
+                serverTimeElapsed -= serverTimeInterval;
             }
 
             // Unscaled time keeps the server clock correct while timeScale is changed; the part of

@@ -187,9 +187,7 @@ namespace ValsaTor
 			{
 				return;
 			}
-			var delta = Time.deltaTime;
-			var delta2 = Time.unscaledDeltaTime;
-			var deltaTime = ingoreTimeScale ? delta2 : delta;
+			var deltaTime = ingoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 			// The delay runs once after each Reset. After that, time goes into the tween itself.
 			if (mCurrentDelay >= delay)
 			{

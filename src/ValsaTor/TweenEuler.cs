@@ -44,14 +44,14 @@ namespace ValsaTor
 			var cur = curve.Evaluate(progress);
 			// Angles are blended per component, so source 0 to target 350 on one axis turns 350
 			// degrees, not -10.
-			var worldPos = source * (1 - cur) + target * cur;
+			var euler = source * (1 - cur) + target * cur;
 			if (spaceWorld)
 			{
-				transform.eulerAngles = worldPos;
+				transform.eulerAngles = euler;
 			}
 			else
 			{
-				transform.localEulerAngles = worldPos;
+				transform.localEulerAngles = euler;
 			}
 		}
 	}

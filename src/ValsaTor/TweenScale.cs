@@ -28,8 +28,8 @@ namespace ValsaTor
 		{
 			var cur = curve.Evaluate(progress);
 			// Curve values outside 0..1 extrapolate beyond source or target.
-			var worldPos = source * (1 - cur) + target * cur;
-			transform.localScale = worldPos;
+			var scale = source * (1 - cur) + target * cur;
+			transform.localScale = scale;
 		}
 	}
 }

@@ -103,12 +103,12 @@ namespace ValsaTor
             }
             if (Slider)
             {
-                Slider.value = (float)progressTime / totalTIme;
+                Slider.value = progressTime / totalTIme;
             }
 
             if (Percentage)
             {
-                Percentage.text = string.Format(percentFormat, ((float)progressTime / totalTIme) * 100f);
+                Percentage.text = string.Format(percentFormat, (progressTime / totalTIme) * 100f);
             }
         }
 

@@ -79,7 +79,7 @@ namespace ValsaTor
         /// <summary>
         /// 分页表格数量，默认3页
         /// </summary>
-        private int m_currentSplitPage = 3;
+        private int m_splitPageCount = 3;
         /// <summary>
         /// row comes from gridSize.x and column from gridSize.y; Start throws if either is zero.
         /// </summary>
@@ -129,18 +129,18 @@ namespace ValsaTor
 
         private void Start()
         {
-            // Only m_currentSplitPage pages of cells ever exist (3, or 2 when maxPage is 2);
+            // Only m_splitPageCount pages of cells ever exist (3, or 2 when maxPage is 2);
             // paging rekeys them instead of creating more. Example: 2 rows by 3 columns over 3
             // pages gives totalCount 18.
             row = (ushort)gridSize.x;
             column = (ushort)gridSize.y;
             if(maxPage > 2)
             {
-                m_currentSplitPage = 3;
+                m_splitPageCount = 3;
             }
             else if(maxPage == 2)
             {
-                m_currentSplitPage = 2;
+                m_splitPageCount = 2;
             }
 
             if (string.IsNullOrEmpty(itemName) || row <= 0 || column <= 0 || maxPage < 2 || (canDrag2Page && drag2PagePer <= 0))
@@ -150,7 +150,7 @@ namespace ValsaTor
 
             onePageItemCount = column * row;
             orgPos = transform.localPosition;
-            totalCount = m_currentSplitPage * row * column;
+            totalCount = m_splitPageCount * row * column;
         }
 
         private void Update()
@@ -209,7 +209,7 @@ namespace ValsaTor
 
         private UIItem CreateItem(int index)
         {
-            GameObject itemObj =  (GameObject)AssetMgr.Instance.LoadUI(itemName, ABUnLoadType.UN_LOAD_IN_NO_REF);
+            GameObject itemObj = AssetMgr.Instance.LoadUI(itemName, ABUnLoadType.UN_LOAD_IN_NO_REF);
             if(itemObj != null)
             {
                 UIUpdateGroup uiUpdate = itemObj.GetComponent<UIUpdateGroup>();
@@ -295,10 +295,10 @@ namespace ValsaTor
 
         public void PrevPage()
         {
-            var num = m_currentPage - 1;
-            if(num >= 0)
+            var prevPage = m_currentPage - 1;
+            if(prevPage >= 0)
             {
-                GotoPage(num);
+                GotoPage(prevPage);
             }
             else
             {
@@ -310,10 +310,10 @@ namespace ValsaTor
 
         public void NextPage()
         {
-            var num = m_currentPage + 1;
-            if (num < maxPage)
+            var nextPage = m_currentPage + 1;
+            if (nextPage < maxPage)
             {
-                GotoPage(num);
+                GotoPage(nextPage);
             }
             else
             {
@@ -405,7 +405,7 @@ namespace ValsaTor
             else if (pageIndx == maxPage - 1)
             {
                 /// 当翻页到 最后一页 时，以表格右边缘靠右
-                moveOffset = m_currentSplitPage - 1;
+                moveOffset = m_splitPageCount - 1;
             }
             else
             {
@@ -433,13 +433,13 @@ namespace ValsaTor
                 // Horizontal content runs right, so showing cell page k moves left by k pages;
                 // vertical content runs down, so it moves up. Example: orgPos.x 0 and a 470-unit
                 // page put a middle page at x -470.
-                float youbianchagewidth = orgPos.x - pageSize * moveOffset;
-                m_targetPos = new Vector3(youbianchagewidth, m_rectTf.localPosition.y, m_rectTf.localPosition.z);
+                float targetPos = orgPos.x - pageSize * moveOffset;
+                m_targetPos = new Vector3(targetPos, m_rectTf.localPosition.y, m_rectTf.localPosition.z);
             }
             else
             {
-                float youbianchagewidth = orgPos.y + pageSize * moveOffset;
-                m_targetPos = new Vector3(m_rectTf.localPosition.x, youbianchagewidth, m_rectTf.localPosition.z);
+                float targetPos = orgPos.y + pageSize * moveOffset;
+                m_targetPos = new Vector3(m_rectTf.localPosition.x, targetPos, m_rectTf.localPosition.z);
             }
 
             m_canMove = isLerp;
@@ -455,7 +455,7 @@ namespace ValsaTor
             float pageSize = GetPageWidthOrHeight();
             if (pageIndx < m_currentPage)
             {
-                float posY = orgPos.y + pageSize * (m_currentSplitPage - 1);
+                float posY = orgPos.y + pageSize * (m_splitPageCount - 1);
                 m_rectTf.localPosition = new Vector3(m_rectTf.localPosition.x, posY, m_rectTf.localPosition.z);
             }
             else if(pageIndx > m_currentPage)
@@ -469,7 +469,7 @@ namespace ValsaTor
             float pageSize = GetPageWidthOrHeight();
             if (pageIndx < m_currentPage)
             {
-                float posX = orgPos.x - pageSize * (m_currentSplitPage - 1);
+                float posX = orgPos.x - pageSize * (m_splitPageCount - 1);
                 m_rectTf.localPosition = new Vector3(posX, m_rectTf.localPosition.y, m_rectTf.localPosition.z);
             }
             else if(pageIndx > m_currentPage)
@@ -504,11 +504,11 @@ namespace ValsaTor
 
                 // Child i shows data item page*row*column + i: with 2 rows by 3 columns on data
                 // page 4, child 0 gets key 24 and child 7 gets 31.
-                int dataPerIndx = (page) * row * column + i;
-                uiItem.UpdateKey = string.Format("{0}", dataPerIndx);
+                int dataIndex = (page) * row * column + i;
+                uiItem.UpdateKey = string.Format("{0}", dataIndex);
                 if (refreshHandle != null)
                 {
-                    refreshHandle(dataPerIndx, uiItem);
+                    refreshHandle(dataIndex, uiItem);
                 }
             }
         }
@@ -536,9 +536,9 @@ namespace ValsaTor
              * */
 
             //计算本容器的大小，这里只能按照单位大小自行计算
-            Vector2 imgContentSize = Vector2.zero;
+            Vector2 contentSize = Vector2.zero;
             //纵向大小
-            imgContentSize.y = cellSize.y * gridSize.x + space.y * (gridSize.x - 1);
+            contentSize.y = cellSize.y * gridSize.x + space.y * (gridSize.x - 1);
 
             //遍历容器中的Cell
             for (int i = 0; i < ChildCount; i++)
@@ -565,11 +565,11 @@ namespace ValsaTor
                 if (child.gameObject.activeSelf)
                 {
                     // Width ends at the last active cell in child order plus one cell width.
-                    imgContentSize.x = Mathf.Abs(contentPos.x) + cellSize.x;
+                    contentSize.x = Mathf.Abs(contentPos.x) + cellSize.x;
                 }
             }
             //一定要设置好
-            m_rectTf.sizeDelta = imgContentSize;
+            m_rectTf.sizeDelta = contentSize;
         }
 
         /// <summary>
@@ -587,8 +587,8 @@ namespace ValsaTor
              * |--cell--|cell|
              * |--cell--|cell|
              * */
-            Vector2 imgContentSize = Vector2.zero;
-            imgContentSize.x = cellSize.x * gridSize.y + space.x * (gridSize.y - 1);
+            Vector2 contentSize = Vector2.zero;
+            contentSize.x = cellSize.x * gridSize.y + space.x * (gridSize.y - 1);
 
             //遍历容器中的Cell
             for (int i = 0; i < ChildCount; i++)
@@ -610,11 +610,11 @@ namespace ValsaTor
 
                 if (child.gameObject.activeSelf)
                 {
-                    imgContentSize.y = Mathf.Abs(contentPos.y) + cellSize.y;
+                    contentSize.y = Mathf.Abs(contentPos.y) + cellSize.y;
                 }
             }
 
-            m_rectTf.sizeDelta = imgContentSize;
+            m_rectTf.sizeDelta = contentSize;
         }
 
         #region Drag
@@ -642,18 +642,18 @@ namespace ValsaTor
 
             float pageSize = GetPageWidthOrHeight();
             float distance = 0f;
-            bool isLeft = false;
+            bool toNextPage = false;
             if(layoutAxis == GridLayoutGroup.Axis.Horizontal)
             {
                 distance = Mathf.Max(eventData.position.x, m_beginDragPos.x) - Mathf.Min(eventData.position.x, m_beginDragPos.x);
                 // A horizontal drag to the left pages forward; vertically, a drag upward pages
                 // forward because pages stack downward.
-                isLeft = eventData.position.x < m_beginDragPos.x;
+                toNextPage = eventData.position.x < m_beginDragPos.x;
             }
             else
             {
                 distance = Mathf.Max(eventData.position.y, m_beginDragPos.y) - Mathf.Min(eventData.position.y, m_beginDragPos.y);
-                isLeft = eventData.position.y > m_beginDragPos.y;
+                toNextPage = eventData.position.y > m_beginDragPos.y;
             }
 
             // The drag must cover drag2PagePer of a page: with a 470-unit page and 0.4, that is
@@ -661,7 +661,7 @@ namespace ValsaTor
             // callback.
             if (distance >= pageSize * drag2PagePer)
             {
-                if (isLeft)
+                if (toNextPage)
                 {
                     NextPage();
                 }

@@ -57,11 +57,11 @@ namespace ValsaTor
             {
                 // Snaps anchoredPosition to the start point, target when reversed, before the
                 // first frame.
-                this.rectTransform.anchoredPosition = (Vector2)this.target;
+                this.rectTransform.anchoredPosition = this.target;
             }
             else
             {
-                this.rectTransform.anchoredPosition = (Vector2)this.source;
+                this.rectTransform.anchoredPosition = this.source;
             }
         }
 
