@@ -29,10 +29,10 @@ namespace ValsaTor
                 return;
             }
             // Passing true includes inactive children, and the root itself is in the result.
-            Transform[] componentsInChildren = target.GetComponentsInChildren<Transform>(true);
-            for (int i = 0; i < componentsInChildren.Length; i++)
+            Transform[] transforms = target.GetComponentsInChildren<Transform>(true);
+            for (int i = 0; i < transforms.Length; i++)
             {
-                componentsInChildren[i].gameObject.layer = layer;
+                transforms[i].gameObject.layer = layer;
             }
         }
 

@@ -405,8 +405,8 @@ namespace ValsaTor
                         {
                             ItemRePosIdx--;
                             mSourceAPos.y -= (itemSize.y + space.y);
-                            RectTransform tt = transform.GetChild(source_childCount - 1) as RectTransform;
-                            AddChild(tt, mItemCount - source_childCount, true);
+                            RectTransform lastChild = transform.GetChild(source_childCount - 1) as RectTransform;
+                            AddChild(lastChild, mItemCount - source_childCount, true);
                             for (int i = 0; i < source_childCount; i++)
                             {
                                 UIItem uItem = mDicTransToUpdatable[this.transform.GetChild(i)] as UIItem;
@@ -517,11 +517,11 @@ namespace ValsaTor
         }
         protected Vector2 CalcIdxPos(int startIdx, bool headOrTail)
         {
-            int rowIdx = 0;
             int columnIdx = 0;
+            int rowIdx = 0;
             // In tail mode the slot is startIdx + ChildCount - 1, the index just after the
             // children already present. This counts the cell being added.
-            int endbackgroundIdx = startIdx + ChildCount - 1;
+            int tailIdx = startIdx + ChildCount - 1;
             if (layoutAxis == GridLayoutGroup.Axis.Horizontal)
             {
                 if (!headOrTail)
@@ -529,31 +529,31 @@ namespace ValsaTor
                     // Horizontal layout: the first vector component is the slot / constraintCount
                     // and the second is the remainder. With constraintCount 3, slot 7 gives (2,
                     // 1).
-                    rowIdx = endbackgroundIdx / constraintCount;
-                    columnIdx = endbackgroundIdx % constraintCount;
+                    columnIdx = tailIdx / constraintCount;
+                    rowIdx = tailIdx % constraintCount;
                 }
                 else
                 {
-                    rowIdx = startIdx / constraintCount;
-                    columnIdx = startIdx % constraintCount;
+                    columnIdx = startIdx / constraintCount;
+                    rowIdx = startIdx % constraintCount;
                 }
             }
             else
             {
                 if (!headOrTail)
                 {
-                    rowIdx = endbackgroundIdx % constraintCount;
-                    columnIdx = endbackgroundIdx / constraintCount;
+                    columnIdx = tailIdx % constraintCount;
+                    rowIdx = tailIdx / constraintCount;
                 }
                 else
                 {
-                    rowIdx = startIdx % constraintCount;
-                    columnIdx = startIdx / constraintCount;
+                    columnIdx = startIdx % constraintCount;
+                    rowIdx = startIdx / constraintCount;
                 }
             }
             // Returns the cell centre, offset by half a cell from the top-left anchor. For
             // example, 60x60 with space 10 and indices (2, 1) give (150, -100).
-            return new Vector2(rowIdx * (space.x + itemSize.x) + itemSize.x / 2, -columnIdx * (space.y + itemSize.y) - itemSize.y / 2);
+            return new Vector2(columnIdx * (space.x + itemSize.x) + itemSize.x / 2, -rowIdx * (space.y + itemSize.y) - itemSize.y / 2);
         }
         protected void RefreshGridSize(int count)
         {
@@ -586,10 +586,10 @@ namespace ValsaTor
             rectTransform.sizeDelta = resultSize;
         }
 
-        private void DispatchItemRespos(int param1, UIItem param2, int param3)
+        private void DispatchItemRespos(int newIdx, UIItem item, int oldIdx)
         {
             if (mDUIItemChange != null)
-                mDUIItemChange(param1, param2, param3);
+                mDUIItemChange(newIdx, item, oldIdx);
         }
         private void Update()
         {
@@ -659,10 +659,10 @@ namespace ValsaTor
                                 //开始从尾部取物品
                                 for (int i = 1; i <= constraintCount; i++)
                                 {
-                                    RectTransform firstChild = transform.GetChild(ChildCount - 1) as RectTransform;
+                                    RectTransform lastChild = transform.GetChild(ChildCount - 1) as RectTransform;
                                     ItemRePosIdx--;
-                                    FixChildPos(firstChild, ItemRePosIdx, true);
-                                    UIItem ui = GetUpdatableItem(firstChild) as UIItem;
+                                    FixChildPos(lastChild, ItemRePosIdx, true);
+                                    UIItem ui = GetUpdatableItem(lastChild) as UIItem;
                                     pushAtIdxChangeBuffer(ui, ItemRePosIdx, ItemRePosIdx + MaxShowItemCount);
                                     //搜索结束   Grid头部格子已经经过ui回归了
                                     if (ItemRePosIdx == 0)
@@ -719,11 +719,11 @@ namespace ValsaTor
                             //开始从尾部取物品
                             for (int i = 1; i <= constraintCount; i++)
                             {
-                                RectTransform firstChild = transform.GetChild(ChildCount - 1) as RectTransform;
+                                RectTransform lastChild = transform.GetChild(ChildCount - 1) as RectTransform;
                                 ItemRePosIdx--;
 
-                                FixChildPos(firstChild, ItemRePosIdx, true);
-                                UIItem ui = GetUpdatableItem(firstChild) as UIItem;
+                                FixChildPos(lastChild, ItemRePosIdx, true);
+                                UIItem ui = GetUpdatableItem(lastChild) as UIItem;
                                 pushAtIdxChangeBuffer(ui, ItemRePosIdx, ItemRePosIdx + MaxShowItemCount);
                                 //搜索结束   Grid头部格子已经经过ui回归了
                                 if (ItemRePosIdx == 0)

@@ -24,7 +24,7 @@ namespace ValsaTor
         protected override void Awake()
         {
             // One listener routes value changes to onToggleTrue or onToggleFalse.
-            onValueChanged.AddListener(this.onToggleFalseHandle);
+            onValueChanged.AddListener(this.onToggleValueChanged);
             base.Awake();
 
             // Remembers the starting group so OnReset can restore it.
@@ -34,7 +34,7 @@ namespace ValsaTor
             }
         }
 
-        private void onToggleFalseHandle( bool isSelect)
+        private void onToggleValueChanged( bool isSelect)
         {
             if (isSelect==false)
             {
