@@ -21,7 +21,7 @@ namespace ValsaTor
         /// <returns>The decompress handle.</returns>
         public IEnumerator FirstDeCompressHandle(){
             Callback = new CompressTools.MyDeZipCallback();
-            Thread t = new Thread(new ParameterizedThreadStart(DeCompressPathToPath));
+            Thread t = new Thread(DeCompressPathToPath);
             t.Start(new string[] { PathSettings.BuildBaseToLocalPath + "/base.zip", PathSettings.DeCompressPath });
             while (Callback.IsFinished != 1)
             {
@@ -36,7 +36,7 @@ namespace ValsaTor
         /// </summary>
         public IEnumerator DeCompressHandle(byte[] bytes, string outPath)
         {
-            Thread t = new Thread(new ParameterizedThreadStart(DeCompressByteToPath));
+            Thread t = new Thread(DeCompressByteToPath);
             Callback = new CompressTools.MyDeZipCallback();
             t.Start(new DeCompressByteParam(bytes, outPath));
             while (Callback.IsFinished != 1) {

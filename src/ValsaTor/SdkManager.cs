@@ -226,11 +226,11 @@ namespace ValsaTor
             HippoSDKAndroid.setNativeExpressPosition(AD_NATIVEEXPRESS, 0, Mathf.CeilToInt(Screen.height / 2+(Screen.height - Screen.safeArea.height)));//第二个参数是高度，第三个参数距离刘海距离
             // The delegates are assigned before registCallBack so the native side has them from
             // the first event.
-            HippoSDKBase.onAdload = new HippoSDKBase.HippoAdLoaded(AdLoaded);//视频加载完成
-            HippoSDKBase.onReward = new HippoSDKBase.HippoRewarded(AdRewarded);//发放奖励
-            HippoSDKBase.onError = new HippoSDKBase.HippoAdError(AdError);//错误回调
-            HippoSDKBase.onClosed = new HippoSDKBase.HippoAdClosed(AdClosed);//关闭广告，
-            HippoSDKBase.onClicked = new HippoSDKBase.HippoAdClicked(AdClicked);//点击,未作处理
+            HippoSDKBase.onAdload = AdLoaded;//视频加载完成
+            HippoSDKBase.onReward = AdRewarded;//发放奖励
+            HippoSDKBase.onError = AdError;//错误回调
+            HippoSDKBase.onClosed = AdClosed;//关闭广告，
+            HippoSDKBase.onClicked = AdClicked;//点击,未作处理
 
             HippoSDKAndroid.registCallBack();//注册回调,在切换场景时销毁SDK，包括回调,不再接受回调
         }
@@ -351,7 +351,7 @@ namespace ValsaTor
         private string appSecret = "YOUR_SHARESDK_APP_SECRET";
 
         private string AppID = "YOUR_WECHAT_APP_ID";
-        private string SetAppSecret = "YOUR_WECHAT_APP_SECRET";
+        private string AppSecret = "YOUR_WECHAT_APP_SECRET";
 
         public bool IsInitedAll { get { return isShareInited; } }
         public EventHandler authHandler;
@@ -383,42 +383,42 @@ namespace ValsaTor
             devInfo = new DevInfoSet();
             devInfo.wechat = new WeChat();
             devInfo.wechat.AppId = AppID;
-            devInfo.wechat.AppSecret = SetAppSecret;
+            devInfo.wechat.AppSecret = AppSecret;
 
-            Type t = devInfo.GetType();
-            Hashtable content = new Hashtable();
+            Type devInfoType = devInfo.GetType();
+            Hashtable platformConfigs = new Hashtable();
 
-            FieldInfo[] fieldinfoArray = t.GetFields();
-            foreach (FieldInfo tempfieldinfo in fieldinfoArray)
+            FieldInfo[] devInfoFields = devInfoType.GetFields();
+            foreach (FieldInfo devInfoField in devInfoFields)
             {
-                DevInfo tmpInfo = (DevInfo)tempfieldinfo.GetValue(devInfo);
-                if (tmpInfo != null)
+                DevInfo info = (DevInfo)devInfoField.GetValue(devInfo);
+                if (info != null)
                 {
-                    int platformType = (int)tmpInfo.GetType().GetField("type").GetValue(tmpInfo);
-                    FieldInfo[] fieldinfoArray1 = tmpInfo.GetType().GetFields();
+                    int platformType = (int)info.GetType().GetField("type").GetValue(info);
+                    FieldInfo[] infoFields = info.GetType().GetFields();
 
-                    Hashtable dic = new Hashtable();
-                    foreach (FieldInfo tempfieldinfo1 in fieldinfoArray1)
+                    Hashtable platformConfig = new Hashtable();
+                    foreach (FieldInfo field in infoFields)
                     {
                         // The test is reversed: the literal calls EndsWith on the field name, so
                         // it matches an exact name and also any field name that is a tail of the
                         // literal, such as "pe" for "type". The "type" field is left out of the
                         // config because it becomes the outer key instead.
-                        if (!"type".EndsWith(tempfieldinfo1.Name))
+                        if (!"type".EndsWith(field.Name))
                         {
                             // Convert.ToString turns a bool into "True" or "False", so these flag
                             // fields are lowercased to "true" and "false". Every other field is
                             // passed through as Convert.ToString gives it.
-                            if ("Enable".EndsWith(tempfieldinfo1.Name) || "ShareByAppClient".EndsWith(tempfieldinfo1.Name)
-                                || "BypassApproval".EndsWith(tempfieldinfo1.Name) || "WithShareTicket".EndsWith(tempfieldinfo1.Name))
-                                dic.Add(tempfieldinfo1.Name, Convert.ToString(tempfieldinfo1.GetValue(tmpInfo)).ToLower());
+                            if ("Enable".EndsWith(field.Name) || "ShareByAppClient".EndsWith(field.Name)
+                                || "BypassApproval".EndsWith(field.Name) || "WithShareTicket".EndsWith(field.Name))
+                                platformConfig.Add(field.Name, Convert.ToString(field.GetValue(info)).ToLower());
                             else
-                                dic.Add(tempfieldinfo1.Name, Convert.ToString(tempfieldinfo1.GetValue(tmpInfo)));
+                                platformConfig.Add(field.Name, Convert.ToString(field.GetValue(info)));
                         }
                     }
                     // Hashtable.Add throws on a duplicate key, so two non-null DevInfo fields with
                     // the same type value would stop initialisation here.
-                    content.Add(platformType, dic);
+                    platformConfigs.Add(platformType, platformConfig);
                 }
             }
 
@@ -428,7 +428,7 @@ namespace ValsaTor
             shareSDKUtils.InitSDK(appKey, appSecret);
             shareSDKUtils.PrepareLoopShare();
             shareSDKUtils.setChannelId();
-            shareSDKUtils.SetPlatformConfig(content);
+            shareSDKUtils.SetPlatformConfig(platformConfigs);
 
             AddAuthHandler(OnAddAuthHandler);
             AddUserHandler(OnAddUserHandler);
