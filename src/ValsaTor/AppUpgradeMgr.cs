@@ -46,8 +46,8 @@ namespace ValsaTor{
             if (GlobalSettings.Instance.Launch.IsFirstPlay) {
                 AppUpgradeView.Instance.SetNotice("正在解压资源中，此过程不消耗流量");
                 byte[] bs_base = null;
-                System.Action<byte[]> act = delegate (byte[] _www) {
-                    bs_base = _www;
+                System.Action<byte[]> act = delegate (byte[] bytes) {
+                    bs_base = bytes;
                 };
 				IManager<WWWTools>.Instance.IsFinished = false;
 				IManager<CoroutineMgr>.Instance.AddCoroutine (IManager<WWWTools>.Instance.DowdLoad (PathSettings.DownLoadBaseUrl, act));
@@ -78,8 +78,8 @@ namespace ValsaTor{
             var local = VersionInfo.ReadVersionByPath(PathSettings.VersionPath);
             AppUpgradeView.Instance.SetVersion(local.version);
             byte[] bs = null;
-            System.Action<byte[]> act = delegate (byte[] _www) {
-                bs = _www;
+            System.Action<byte[]> act = delegate (byte[] bytes) {
+                bs = bytes;
             };
 			IManager<WWWTools>.Instance.IsFinished = false;
 			IManager<CoroutineMgr>.Instance.AddCoroutine (IManager<WWWTools>.Instance.DowdLoad (PathSettings.DownLoadVersionUrl, act));
@@ -119,8 +119,8 @@ namespace ValsaTor{
                     }
                     else
                     {
-                        System.Action<byte[]> act2 = delegate (byte[] _www) {
-                            bs = _www;
+                        System.Action<byte[]> act2 = delegate (byte[] bytes) {
+                            bs = bytes;
                         };
 						IManager<WWWTools>.Instance.IsFinished = false;
 						IManager<CoroutineMgr>.Instance.AddCoroutine(IManager<WWWTools>.Instance.DowdLoad(newMd5[kv.Key].DownloadPath, act2));

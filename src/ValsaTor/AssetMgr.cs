@@ -138,14 +138,14 @@ namespace ValsaTor
             var obj = GetPoolItem(name);
             if (obj) return obj;
 
-            var bundle = loader.LoadEntity(name, type);
+            var prefab = loader.LoadEntity(name, type);
 
-            if (!bundle)
+            if (!prefab)
             {
                 LogHelper.LogError(string.Format(" Load Asset [{0}] failed!", name));
                 return null;
             }
-            obj = UnityEngine.Object.Instantiate(bundle);
+            obj = UnityEngine.Object.Instantiate(prefab);
             // The name must equal the load name, since the pool lookup and ReleaseRef both key on
             // it.
             obj.name = name;
@@ -162,14 +162,14 @@ namespace ValsaTor
             var obj = GetPoolItem(name);
             if (obj) return obj;
 
-            var bundle = loader.LoadEffect(name, type);
+            var prefab = loader.LoadEffect(name, type);
 
-            if (!bundle)
+            if (!prefab)
             {
                 LogHelper.LogError(string.Format(" Load Asset [{0}] failed!", name));
                 return null;
             }
-            obj = UnityEngine.Object.Instantiate(bundle);
+            obj = UnityEngine.Object.Instantiate(prefab);
             obj.name = name;
             return obj;
         }
@@ -185,14 +185,14 @@ namespace ValsaTor
             var obj = GetPoolItem(name);
             if (obj) return obj;
 
-            var bundle = loader.LoadUI(name, type);
+            var prefab = loader.LoadUI(name, type);
 
-            if (!bundle)
+            if (!prefab)
             {
                 LogHelper.LogError(string.Format(" Load Asset [{0}] failed!", name));
                 return null;
             }
-            obj = UnityEngine.Object.Instantiate(bundle);
+            obj = UnityEngine.Object.Instantiate(prefab);
             obj.name = name;
             return obj;
         }
@@ -206,15 +206,15 @@ namespace ValsaTor
         {
             var obj = GetPoolItem(name);
             if (obj) return obj;
-            var bundle = loader.LoadSound(name, type);
+            var prefab = loader.LoadSound(name, type);
 
-            if (!bundle)
+            if (!prefab)
             {
                 LogHelper.LogError(string.Format(" Load Asset [{0}] failed!", name));
                 return null;
             }
 
-            obj = UnityEngine.Object.Instantiate(bundle);
+            obj = UnityEngine.Object.Instantiate(prefab);
             obj.name = name;
             return obj;
         }
@@ -229,14 +229,14 @@ namespace ValsaTor
         {
             var obj = GetPoolItem(name);
             if (obj) return obj;
-            var bundle = loader.LoadScene(name, type);
+            var prefab = loader.LoadScene(name, type);
 
-            if (!bundle)
+            if (!prefab)
             {
                 LogHelper.LogError(string.Format(" Load Asset [{0}] failed!", name));
                 return null;
             }
-            obj = UnityEngine.Object.Instantiate(bundle);
+            obj = UnityEngine.Object.Instantiate(prefab);
             obj.name = name;
             return obj;
         }
@@ -288,7 +288,7 @@ namespace ValsaTor
             }
             return tex;
         }
-        private Texture2D serializeImageFormBytes(byte[] bytes, string texName)
+        private Texture2D textureFromBytes(byte[] bytes, string texName)
         {
             // The 512x512 size is a placeholder; LoadImage resizes the texture to the size of the
             // image data.
@@ -334,7 +334,7 @@ namespace ValsaTor
                     byte[] bytes = new byte[stream.Length];
                     stream.Read(bytes, 0, (int)stream.Length);
                     stream.Close();
-                    tex = serializeImageFormBytes(bytes, Path.GetFileNameWithoutExtension(filePath));
+                    tex = textureFromBytes(bytes, Path.GetFileNameWithoutExtension(filePath));
                 }
                 catch (Exception ex)
                 {

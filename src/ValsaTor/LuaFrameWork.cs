@@ -228,16 +228,15 @@ namespace ValsaTor
                     // Keys have the form "<root>.<sub>.<subsub>", the same strings used for
                     // lm_package fields and for matching against packages.
                     dicinfos.Add(fullName, infos[i]);
-                    string moduleName = fullName;
                     // 创建 lm_package
                     mLuastate.LuaGetGlobal("lm_package");
-                    mLuastate.LuaGetField(-1, moduleName);
+                    mLuastate.LuaGetField(-1, fullName);
                     if (mLuastate.LuaIsNil(-1))
                     {
                         mLuastate.LuaRemove(-1);
                         mLuastate.LuaCreateTable(0, 0);
                         mLuastate.LuaPushValue(-1);
-                        mLuastate.LuaSetField(-3, moduleName);
+                        mLuastate.LuaSetField(-3, fullName);
                     }
                     // The stack now ends with [parent, child], so the recursion fills the child
                     // table.
@@ -415,7 +414,7 @@ namespace ValsaTor
             {
                 list.Add(item);
             }
-            list.Sort((System.Collections.Generic.KeyValuePair<System.Type, int> x, System.Collections.Generic.KeyValuePair<System.Type, int> y) =>
+            list.Sort((x, y) =>
             {
                 // The negated comparison sorts by count, largest first.
                 return -x.Value.CompareTo(y.Value);

@@ -472,9 +472,9 @@ namespace ValsaTor
 
         IEnumerator BindCallback(string headImageUrl, Action<bool> callback)
         {
-            Action<byte[]> act = (byte[] _www) => {
+            Action<byte[]> act = (byte[] bytes) => {
                 LogHelper.Log("下载头像成功，开始保存到本地");
-                IManager<AssetMgr>.Instance.SaveLocalTexture(_www, "Head.jpg");
+                IManager<AssetMgr>.Instance.SaveLocalTexture(bytes, "Head.jpg");
                 // HeadUrl is set to the local file name and saved, so later loads read the cached
                 // image rather than the remote URL.
                 GlobalSettings.Instance.Game.HeadUrl = "Head.jpg";

@@ -77,15 +77,15 @@ namespace ValsaTor
             int wid = mPaper.width;
             int hei = mPaper.height;
             int drawRadius = (int)radius;
-            int yy = 0;
-            int rr = drawRadius * drawRadius;
+            int halfHeight = 0;
+            int radiusSq = drawRadius * drawRadius;
             // Fills a disc column by column, with half-height sqrt(r² - a²). Radius 10 at a = 6
             // gives rows -8 to 7. The pen size is used as this radius.
             for (int a = -drawRadius; a < drawRadius; a++)
             {
                 int at = Mathf.Abs(a);
-                yy = (int)Mathf.Sqrt(rr - at * at);
-                for (int b = -yy; b < yy; b++)
+                halfHeight = (int)Mathf.Sqrt(radiusSq - at * at);
+                for (int b = -halfHeight; b < halfHeight; b++)
                 {
                     // Clamping keeps indices on the paper. Parts of a disc past an edge are
                     // pressed onto that edge's row or column.
@@ -239,7 +239,7 @@ namespace ValsaTor
                         float val = 0;
                         for (int a = 0; a < times; a++)
                         {
-                            val = (float)a / (float)times;
+                            val = (float)a / times;
                             tmpPoint.x = mLastPoint.x * val + mCurrentPoint.x * (1f - val);
                             tmpPoint.y = mLastPoint.y * val + mCurrentPoint.y * (1f - val);
                             DrawCircle((int)tmpPoint.x, (int)tmpPoint.y, mCurrentPenSize, PenColor, false);
