@@ -88,10 +88,10 @@ namespace ValsaTor
                 LogHelper.Log("发送" +body.toJson());
             }
 
-            string random= HttpApiHelps.randomChat();
-            var sign = HttpApiHelps.Sign(body, random);
+            string nonce= HttpApiHelps.randomChat();
+            var sign = HttpApiHelps.Sign(body, nonce);
             body.Add("sign",sign);
-            body.Add("nonce",random);
+            body.Add("nonce",nonce);
             // With isChicken the signed JSON goes through Chicken.ChickenBake before UTF-8
             // encoding; otherwise the plain JSON is sent.
             if (isChicken)
@@ -303,7 +303,7 @@ namespace ValsaTor
         private void PostBytes(byte[] data, string url, Action<bool> action)
         {
          
-            Action<string> c = (text) =>
+            Action<string> onResponse = (text) =>
             {
                 if (string.IsNullOrEmpty(text))
                 {
@@ -356,7 +356,7 @@ namespace ValsaTor
                 return;
             };
             
-            IManager<CoroutineMgr>.Instance.AddCoroutine(PostStart(url, data, c));
+            IManager<CoroutineMgr>.Instance.AddCoroutine(PostStart(url, data, onResponse));
         }
 
         public void GetServerTime()

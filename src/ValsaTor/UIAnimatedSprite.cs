@@ -230,14 +230,14 @@ namespace ValsaTor
             int count = mSpriteSet.Count;
             // The index runs 0..2n-1 and the second half is mirrored, so 3 frames play 0,1,2,2,1,0
             // and the end frames repeat.
-            int max10 = count * 2;
-            if (mCurrentIdx >= max10)
+            int cycleLength = count * 2;
+            if (mCurrentIdx >= cycleLength)
             {
                 mCurrentIdx = 0;
             }
             if (mCurrentIdx >= count)
             {
-                sprite = mSpriteSet[max10 - mCurrentIdx - 1];
+                sprite = mSpriteSet[cycleLength - mCurrentIdx - 1];
             }
             else
             {

@@ -163,21 +163,21 @@ namespace ValsaTor
 		{
 			if (!this.isLock)
 			{
-				var lockState = false;
+				var canAutoScroll = false;
 				var sizeDelta = rectTransform.sizeDelta;
 				if (this.layoutAxis == GridLayoutGroup.Axis.Horizontal)
 				{
 					if (Dir == FixGridShowType.Left)
 					{
-						lockState = sizeDelta.x > mOrgSize.x && selfTf.localPosition.x > -mOrgSize.x * LockScrollValue;
+						canAutoScroll = sizeDelta.x > mOrgSize.x && selfTf.localPosition.x > -mOrgSize.x * LockScrollValue;
 					}
 
 					else
 					{
 						// Auto-scroll stays on only while the content is larger than its original
 						// size and the view sits within LockScrollValue of one original length
-						// from the newest end. The field is named lock but true here means follow.
-						lockState = sizeDelta.x > mOrgSize.x && selfTf.localPosition.x < -(sizeDelta.x - mOrgSize.x * (1 + LockScrollValue));
+						// from the newest end.
+						canAutoScroll = sizeDelta.x > mOrgSize.x && selfTf.localPosition.x < -(sizeDelta.x - mOrgSize.x * (1 + LockScrollValue));
 					}
 				}
 				else if (this.layoutAxis == GridLayoutGroup.Axis.Vertical)
@@ -187,14 +187,14 @@ namespace ValsaTor
 						// With an original height of 100, a content height of 300 and a
 						// LockScrollValue of 0.5, following holds while y > 150; the bottom target
 						// is 200.
-						lockState = sizeDelta.y > mOrgSize.y && selfTf.localPosition.y > sizeDelta.y - mOrgSize.y * (1 + LockScrollValue);
+						canAutoScroll = sizeDelta.y > mOrgSize.y && selfTf.localPosition.y > sizeDelta.y - mOrgSize.y * (1 + LockScrollValue);
 					}
 					else
 					{
-						lockState = sizeDelta.y > mOrgSize.y && selfTf.localPosition.y < mOrgSize.y * LockScrollValue;
+						canAutoScroll = sizeDelta.y > mOrgSize.y && selfTf.localPosition.y < mOrgSize.y * LockScrollValue;
 					}
 				}
-				this.mCanAutoScroll = lockState;
+				this.mCanAutoScroll = canAutoScroll;
 			}
 			else
 			{
@@ -278,16 +278,16 @@ namespace ValsaTor
 			}
 		}
         #region remove
-        void RemoveItem(UIItem uigroup)
+        void RemoveItem(UIItem item)
         {
             mListRebuildableItem.RemoveAll((p) =>
             {
-                return p.Item == uigroup;
+                return p.Item == item;
             });
-            if (uigroup != null)
+            if (item != null)
             {
-                this.RemoveUI(uigroup);
-                IManager<AssetMgr>.Instance.Recover(uigroup.gameObject);  
+                this.RemoveUI(item);
+                IManager<AssetMgr>.Instance.Recover(item.gameObject);  
             }
 
         }
@@ -298,8 +298,8 @@ namespace ValsaTor
                 return;
             }
             var child = transform.GetChild(index);
-            var uigroup = child.GetComponent<UIItem>();
-            RemoveItem(uigroup);
+            var item = child.GetComponent<UIItem>();
+            RemoveItem(item);
         }
         #endregion
 		/// <summary>
@@ -377,7 +377,6 @@ namespace ValsaTor
         //目标坐标 -- 水平左排序
         Vector3? H_TargetPos_Left()
 		{
-			var sizeDelta = rectTransform.sizeDelta;
             var target = mOrgPos;
 			target.x = 0;
 			target.y = mOrgPos.y - space.y;
@@ -387,7 +386,6 @@ namespace ValsaTor
         //目标坐标 -- 垂直上排序
         Vector3? V_TargetPos_Top()
 		{
-			var sizeDelta = rectTransform.sizeDelta;
             var target = mOrgPos;
 			target.y = 0;
 			return target;
@@ -523,15 +521,14 @@ namespace ValsaTor
 
         protected void ClearItem()
         {
-            var childcount = ChildCount;
             mListRebuildableItem.Clear();
             while (transform.childCount > 0)
             {
                 // OnReset runs before removal, and each pass removes the current first child.
-                var uigroup = transform.GetChild(0).GetComponent<UIItem>();
-                if(null != uigroup)
+                var item = transform.GetChild(0).GetComponent<UIItem>();
+                if(null != item)
                 {
-                    uigroup.OnReset();
+                    item.OnReset();
                 }
                 RemoveItem(0);
 
@@ -573,11 +570,11 @@ namespace ValsaTor
                     return;
                 }
 
-                var maxPoint = mOrgSize.x - mRectTransform.sizeDelta.x;
+                var limit = mOrgSize.x - mRectTransform.sizeDelta.x;
                 // The position is clamped so the view never scrolls past the far right end, where
                 // x equals the original width minus the content width.
-                var minPoint = Mathf.Max(localPos.x * -1, maxPoint);
-                selfTf.localPosition = new Vector3(minPoint, selfTf.localPosition.y, selfTf.localPosition.z);
+                var clamped = Mathf.Max(localPos.x * -1, limit);
+                selfTf.localPosition = new Vector3(clamped, selfTf.localPosition.y, selfTf.localPosition.z);
             }
             else
             {
@@ -587,11 +584,11 @@ namespace ValsaTor
                     return;
                 }
 
-                var maxPoint = mRectTransform.sizeDelta.y - mOrgSize.y;
+                var limit = mRectTransform.sizeDelta.y - mOrgSize.y;
                 // Child y values are negative, so negating them gives the upward offset, capped at
                 // the overflow height.
-                var minPoint = Mathf.Min(localPos.y * -1, maxPoint);
-                selfTf.localPosition = new Vector3(selfTf.localPosition.x, minPoint, selfTf.localPosition.z);
+                var clamped = Mathf.Min(localPos.y * -1, limit);
+                selfTf.localPosition = new Vector3(selfTf.localPosition.x, clamped, selfTf.localPosition.z);
             }
         }
 

@@ -31,7 +31,7 @@ namespace ValsaTor
             public string prefix;
         }
 
-        private Color32 SPRITE_COLOR = new Color32(255, 255, 255, 255);
+        private Color32 mSpriteColor = new Color32(255, 255, 255, 255);
         private List<UISpriteVertexData> mUISpriteVertexs = new List<UISpriteVertexData>();
         private Texture mTmpMainTexture;
         /// <summary>
@@ -86,12 +86,12 @@ namespace ValsaTor
         public void SetAlpha(float value)
         {
             // Expects 0 to 1; the byte cast truncates, so 0.5 gives alpha 127.
-            SPRITE_COLOR.a = (byte)(value / 1f * 255f);
+            mSpriteColor.a = (byte)(value / 1f * 255f);
         }
 
         public void SetColor(Color32 value)
         {
-            SPRITE_COLOR = value;
+            mSpriteColor = value;
         }
 
         //传入六个顶点的坐标，返回一张图片
@@ -272,13 +272,13 @@ namespace ValsaTor
                 for (int i = 0; i < mUISpriteVertexs.Count; ++i)
                 {
                     var vertex = mUISpriteVertexs[i].vertex;
-                    vh.AddVert(vertex[0].position, SPRITE_COLOR, vertex[0].uv);
-                    vh.AddVert(vertex[1].position, SPRITE_COLOR, vertex[1].uv);
-                    vh.AddVert(vertex[2].position, SPRITE_COLOR, vertex[2].uv);
+                    vh.AddVert(vertex[0].position, mSpriteColor, vertex[0].uv);
+                    vh.AddVert(vertex[1].position, mSpriteColor, vertex[1].uv);
+                    vh.AddVert(vertex[2].position, mSpriteColor, vertex[2].uv);
                     vh.AddTriangle(index + 0, index + 1, index + 2);
-                    vh.AddVert(vertex[3].position, SPRITE_COLOR, vertex[3].uv);
-                    vh.AddVert(vertex[4].position, SPRITE_COLOR, vertex[4].uv);
-                    vh.AddVert(vertex[5].position, SPRITE_COLOR, vertex[5].uv);
+                    vh.AddVert(vertex[3].position, mSpriteColor, vertex[3].uv);
+                    vh.AddVert(vertex[4].position, mSpriteColor, vertex[4].uv);
+                    vh.AddVert(vertex[5].position, mSpriteColor, vertex[5].uv);
                     vh.AddTriangle(index + 3, index + 4, index + 5);
                     index += 6;
                 }
@@ -298,7 +298,7 @@ namespace ValsaTor
             mMarkHasFrame = false;
             mMarkChanged = false;
             mUISpriteVertexs.Clear();
-            SPRITE_COLOR = new Color32(255, 255, 255, 255);
+            mSpriteColor = new Color32(255, 255, 255, 255);
         }
 
         void OnDestory()

@@ -130,7 +130,7 @@ namespace ValsaTor
             // E.g. source 0, target 1, linear curve, progress 0.25: alpha 0.25. The clamp keeps a
             // curve that overshoots within 0..1.
             float curProgress = this.curve.Evaluate(progress);
-            float alpeg = Mathf.Clamp01(this.source * (1 - curProgress) + this.target * curProgress);
+            float alpha = Mathf.Clamp01(this.source * (1 - curProgress) + this.target * curProgress);
             if (this.mListGraphic != null && this.mListGraphic.Length > 0)
             {
                 for (int i = 0; i < this.mListGraphic.Length; ++i)
@@ -138,7 +138,7 @@ namespace ValsaTor
                     if (this.mListGraphic[i] != null)
                     {
                         Color fromColor = this.mListGraphic[i].color;
-                        this.mListGraphic[i].color = new Color(fromColor.r, fromColor.g, fromColor.b, alpeg);
+                        this.mListGraphic[i].color = new Color(fromColor.r, fromColor.g, fromColor.b, alpha);
                     }
                 }
             }
