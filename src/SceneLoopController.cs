@@ -44,12 +44,12 @@ public class SceneLoopController : MonoBehaviour
         {
             // Moves the bottom piece to one Interval above the current top and appends it, which
             // keeps the list ordered bottom to top. At most one piece moves per frame.
-            var temp = LoopList[0];
+            var bottom = LoopList[0];
             LoopList.RemoveAt(0);
-            var tempV3 = LoopList[LoopList.Count - 1].transform;
+            var top = LoopList[LoopList.Count - 1].transform;
                                   
-            temp.transform.position = new Vector3(tempV3.position.x, tempV3.position.y + Interval, tempV3.position.z);
-            LoopList.Add(temp);
+            bottom.transform.position = new Vector3(top.position.x, top.position.y + Interval, top.position.z);
+            LoopList.Add(bottom);
         }
 	}
 }

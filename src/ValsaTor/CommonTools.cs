@@ -28,8 +28,7 @@ namespace ValsaTor
                 return source;
             }
             Transform[] array = source.GetComponentsInChildren<Transform>(true);
-            Transform[] array2 = array;
-            foreach (Transform transform in array2)
+            foreach (Transform transform in array)
             {
                 if (transform.name.Equals(value))
                 {

@@ -32,8 +32,8 @@ namespace ValsaTor
                 return;
             }
             //加载
-            GameObject prefab = IManager<AssetMgr>.Instance.LoadEffect(efx_name);
-            if (!prefab) return;
+            GameObject effect = IManager<AssetMgr>.Instance.LoadEffect(efx_name);
+            if (!effect) return;
             //动态设置父物体
             if (!string.IsNullOrEmpty(markPoint))
             {
@@ -44,18 +44,18 @@ namespace ValsaTor
             //绝对坐标
             if (isAbsolute)
             {
-                prefab.transform.SetParent(target.transform);
-                prefab.transform.localScale = Vector3.one;
-                prefab.transform.localPosition = Vector3.zero;
-                prefab.transform.localEulerAngles = Vector3.zero;
+                effect.transform.SetParent(target.transform);
+                effect.transform.localScale = Vector3.one;
+                effect.transform.localPosition = Vector3.zero;
+                effect.transform.localEulerAngles = Vector3.zero;
                 return;
             }
 
             //相对坐标
-            prefab.transform.SetParent(efxRoot.transform);
-            prefab.transform.localScale = Vector3.one;
-            prefab.transform.position = target.position;
-            prefab.transform.forward = target.forward;
+            effect.transform.SetParent(efxRoot.transform);
+            effect.transform.localScale = Vector3.one;
+            effect.transform.position = target.position;
+            effect.transform.forward = target.forward;
         }
 
 

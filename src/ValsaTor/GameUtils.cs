@@ -117,13 +117,13 @@ namespace ValsaTor
             string unitStr = _numberDic[index];
             float realValue = value / Mathf.Pow(10, index);
             bool isInt = realValue % 1 == 0;
-            bool isTen = realValue >= 100;
+            bool isHundred = realValue >= 100;
 
             if (isInt)
             {
                 str = realValue + unitStr;
             }
-            else if (isTen)
+            else if (isHundred)
             {
                 float f = Mathf.Floor(realValue * 100) / 100;
                 str = f.ToString("F2") + unitStr;
@@ -152,13 +152,13 @@ namespace ValsaTor
             string unitStr = _numberDic[index];
             double realValue = value / Mathf.Pow(10, index);
             bool isInt = realValue % 1 == 0;
-            bool isTen = realValue >= 100;
+            bool isHundred = realValue >= 100;
 
             if (isInt)
             {
                 str = realValue + unitStr;
             }
-            else if (isTen)
+            else if (isHundred)
             {
                 double f = Math.Floor(realValue * 100) / 100;
                 str = f.ToString("F2") + unitStr;
@@ -188,7 +188,7 @@ namespace ValsaTor
         public static string ParseMillisecond(int millisecond)
         {
             int second = millisecond / 1000;
-            int milli = millisecond % 1000 / 10;
+            int hundredths = millisecond % 1000 / 10;
 
             string str = "";
             if (second < 10)
@@ -196,11 +196,11 @@ namespace ValsaTor
                 str += "0";
             }
             str += second + ":";
-            if (milli < 10)
+            if (hundredths < 10)
             {
                 str += "0";
             }
-            str += milli;
+            str += hundredths;
 
             return str;
         }

@@ -342,16 +342,16 @@ namespace ValsaTor
             // while height wraps at the current rect width.
             if (UsePreferredWidth || UsePreferredHeight)
             {
-                var v = (Vector3)rectTransform.sizeDelta;
+                Vector2 size = rectTransform.sizeDelta;
                 if (UsePreferredWidth)
                 {
-                    v.x = preferredWidth + PreferredOffset.x;
+                    size.x = preferredWidth + PreferredOffset.x;
                 }
                 if (UsePreferredHeight)
                 {
-                    v.y = preferredHeight + PreferredOffset.y;
+                    size.y = preferredHeight + PreferredOffset.y;
                 }
-                rectTransform.sizeDelta = v;
+                rectTransform.sizeDelta = size;
             }
         }
         protected void updateLabelSprite()
@@ -514,23 +514,23 @@ namespace ValsaTor
 
             if (UseURL)
             {
-                var urlmatches = REGEX_URL.Match(dst);
-                while (urlmatches.Success)
+                var urlMatch = REGEX_URL.Match(dst);
+                while (urlMatch.Success)
                 {
                     {
                         // <u=epic:link_id vs v=除特殊字符 >查看战报</u>
-                        dst = dst.Remove(urlmatches.Index, urlmatches.Groups[0].Value.Length);
-                        dst = dst.Insert(urlmatches.Index, urlmatches.Groups[3].Value);
+                        dst = dst.Remove(urlMatch.Index, urlMatch.Groups[0].Value.Length);
+                        dst = dst.Insert(urlMatch.Index, urlMatch.Groups[3].Value);
                         URLVertexInfo temp = new URLVertexInfo();
                         temp.box = null;
-                        temp.idx = urlmatches.Index;
-                        temp.e = urlmatches.Groups[1].Value;
-                        temp.v = urlmatches.Groups[2].Value;
-                        temp.length = urlmatches.Groups[3].Length;
+                        temp.idx = urlMatch.Index;
+                        temp.e = urlMatch.Groups[1].Value;
+                        temp.v = urlMatch.Groups[2].Value;
+                        temp.length = urlMatch.Groups[3].Length;
 
                         mListURLVertexInfo.Add(temp);
                     }
-                    urlmatches = REGEX_URL.Match(dst);
+                    urlMatch = REGEX_URL.Match(dst);
                 }
             }
             return dst;
@@ -621,14 +621,14 @@ namespace ValsaTor
             // The triangle stream holds six vertices per visible character, so character n starts
             // at vertex n*6. A link reaching past the generated characters, for example text
             // truncated by the rect, stops the loop, and later links get no boxes or underline.
-            int livedvertex = uivertexs.Count / 6;
+            int generatedCharCount = uivertexs.Count / 6;
             //渲染linktext
             for (int i = 0; i < mListURLVertexInfo.Count; i++)
             {
                 URLVertexInfo tempvertexinfo = mListURLVertexInfo[i];
                 // Links are stored in text order, so once one exceeds the generated characters
                 // every later one does too, and break is enough.
-                if (tempvertexinfo.idx + tempvertexinfo.length > livedvertex)
+                if (tempvertexinfo.idx + tempvertexinfo.length > generatedCharCount)
                 {
                     break;
                 }
@@ -1022,11 +1022,11 @@ namespace ValsaTor
             {
                 // localPosition is saved and restored so that resizing around the pivot does not
                 // move the label.
-                Vector3 pos = ((RectTransform)this.rectTransform).localPosition;
+                Vector3 pos = this.rectTransform.localPosition;
 
                 rectTransform.sizeDelta = preferSize;
 
-                ((RectTransform)this.rectTransform).localPosition = pos;
+                this.rectTransform.localPosition = pos;
             }
         }
         /// <summary>

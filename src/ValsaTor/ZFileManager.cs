@@ -14,10 +14,10 @@ public struct DeCompressByteParam
     public byte[] bytes;
     public string outPath;
 
-    public DeCompressByteParam(byte[] _total, string _curSize)
+    public DeCompressByteParam(byte[] _bytes, string _outPath)
     {
-        this.bytes = _total;
-        this.outPath = _curSize;
+        this.bytes = _bytes;
+        this.outPath = _outPath;
     }
 }
 
