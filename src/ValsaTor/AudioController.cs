@@ -9,7 +9,7 @@ namespace ValsaTor
         AudioSource source;
         public bool IsLoop;
         [Header("音效播放时间，非循环可不配(启用默认时间)")]public float Length;
-        float t;
+        float elapsed;
         private void Awake()
         {
             source = GetComponent<AudioSource>();
@@ -24,7 +24,7 @@ namespace ValsaTor
         private void OnEnable()
         {
             // Restarts timing and playback each time the pooled object is re-enabled.
-            t = 0;
+            elapsed = 0;
             source.Play();
         }
         void Update()
@@ -33,8 +33,8 @@ namespace ValsaTor
             {
                 return;
             }
-            t += Time.deltaTime;
-            if (t >= Length)
+            elapsed += Time.deltaTime;
+            if (elapsed >= Length)
             {
                 Dispose();
             }

@@ -50,9 +50,9 @@ namespace ValsaTor
         /// </summary>
         /// <param name="param">输入路径与输出路径</param>
         private void DeCompressPathToPath(object param){
-			var p = (param as string[]);
-			string inPath = p[0];
-			string outPath = p[1];
+			var paths = param as string[];
+			string inPath = paths[0];
+			string outPath = paths[1];
             if (!File.Exists(inPath))
             {
                 LogHelper.LogError("DeCompress path not been found :" + inPath);
@@ -69,13 +69,13 @@ namespace ValsaTor
 
         private void DeCompressByteToPath(object param)
         {
-            var o = (DeCompressByteParam)param;          
-            if (!Directory.Exists(o.outPath))
+            var args = (DeCompressByteParam)param;          
+            if (!Directory.Exists(args.outPath))
             {
-                Directory.CreateDirectory(o.outPath);
+                Directory.CreateDirectory(args.outPath);
             }
-            Callback.TotalSize = o.bytes.Length;
-            CompressTools.ZipUtility.UnzipFile(o.bytes, o.outPath, CompressTools.CompressPassWord, Callback);
+            Callback.TotalSize = args.bytes.Length;
+            CompressTools.ZipUtility.UnzipFile(args.bytes, args.outPath, CompressTools.CompressPassWord, Callback);
         }
 	}
 }

@@ -166,12 +166,12 @@ namespace ValsaTor
             // Temporarily reparents under the target's parent so pivot, size and local position
             // share the target's space. Restoring the parent keeps the resulting world position.
             // Example: width 20 makes this rect 20 wider than the target.
-            var pt = rectTransform.parent;
+            var oldParent = rectTransform.parent;
             rectTransform.parent = target.parent;
             rectTransform.pivot = new Vector2(target.pivot.x,target.pivot.y);
             rectTransform.sizeDelta= new Vector2(target.sizeDelta.x + width, target.sizeDelta.y + height);
             rectTransform.localPosition= new Vector2(target.localPosition.x + offsetx, target.localPosition.y + offsety);
-            rectTransform.parent = pt;
+            rectTransform.parent = oldParent;
         }
 
         public void SetGrey(bool grey)

@@ -58,9 +58,9 @@ namespace ValsaTor
                 return;
             // The pad is placed under the finger in world space. z is zeroed so it stays on the UI
             // plane.
-            Vector3 temp = UIManager.UiCamera.ScreenToWorldPoint(eventData.position);
-            temp.z = 0f;
-            background.transform.position = temp;
+            Vector3 worldPos = UIManager.UiCamera.ScreenToWorldPoint(eventData.position);
+            worldPos.z = 0f;
+            background.transform.position = worldPos;
             // Drag offsets are measured from the first touch point, not from the pad's centre.
             sourcePosition = DeviceInput.DownPosition(0);
             IsDragging = true;

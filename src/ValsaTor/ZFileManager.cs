@@ -176,9 +176,9 @@ public class ZFileInfo
 				fileStream.Flush();
 			}
 		}
-		catch (Exception arg)
+		catch (Exception ex)
 		{
-			throw new Exception(arg.ToString());
+			throw new Exception(ex.ToString());
 		}
 	}
 
@@ -232,9 +232,9 @@ public class ZFileInfo
 				return result;
 			}
 		}
-		catch (Exception arg)
+		catch (Exception ex)
 		{
-			throw new Exception(arg.ToString());
+			throw new Exception(ex.ToString());
 		}
 	}
 
