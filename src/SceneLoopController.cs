@@ -17,18 +17,18 @@ public class SceneLoopController : MonoBehaviour
 
     //排序中间的Index
     public int centerIndex = 1;
-    Vector3 tempV3;
+    Vector3 nextPos;
     /// <summary>
     /// Stacks the pieces upward from FirstPos, each Interval higher, so the list runs bottom to
     /// top. The centre index rounds up: 3 pieces give 1, 4 give 2.
     /// </summary>
     public void Reset()
     {
-        tempV3 = FirstPos;
+        nextPos = FirstPos;
         for (int i = 0; i < LoopList.Count; i++)
         {
-            LoopList[i].transform.position = tempV3;
-            tempV3.Set(tempV3.x, tempV3.y + Interval, tempV3.z);
+            LoopList[i].transform.position = nextPos;
+            nextPos.Set(nextPos.x, nextPos.y + Interval, nextPos.z);
         }
         //-------------------设置中心index
         centerIndex = Mathf.CeilToInt((LoopList.Count - 1) / 2.0f);
